@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class GoalMaterialAnimation : MonoBehaviour {
+
+    public GoalMaterialAnimation() { }
+
+    void Start () {
+	
+	}
+	
+
+
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker attribute with no data; only its presence on a field matters.
+/// </summary>
+public class LocalStringAttribute : PropertyAttribute {
+}

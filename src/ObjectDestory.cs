@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ObjectDestory : MonoBehaviour {
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+namespace StateMachine.Action {
+	[Info(category = "Ai", description = "SearchEnemy", url = "Link")]
+	public class SearchEnemy : StateAction 
+	{
+		[RequiredField(DefaultReference.Owner, false)]
+		public ObjectParameter gameObject;
+		public FloatParameter freq;
+		public BoolParameter exitContinue;
+
+		/// <summary>
+		/// The component cached for faster update calls.
+		/// </summary>
+		private CharacterAiBase m_ai;
+
+		public override void OnEnter() {
+			m_ai = ((GameObject)gameObject.Value).GetComponent<CharacterAiBase>(); // Cache component
+			// Exit with a warning if we didn't find the component.
+			if (null == m_ai) {
+				enabled = false;
+				Debug.LogWarning ("Missing Component! " + GetType().ToString () + " requires the " + typeof(CharacterAiBase).ToString () + 
+					" component on the GameObject. Action disabled! If you added the component in the same state, create a new state to run this action.");
+			} else {
+				m_ai.StartSearchEnemy(freq.Value);
+			}
+		}
+		public override void OnExit() {
+			if(false == exitContinue.Value) {
+				m_ai.StopSearchEnemy();
+			}
+		}
+	}
+}

@@ -1,0 +1,52 @@
+using UnityEngine;
+
+//
+// フォーマットをつけてラベルに文章を表示するやーつ
+//
+
+public class UILabelFormat : MonoBehaviour
+{
+	public	string		m_format;
+	public	string		m_format2;
+	
+	//-------
+	
+	public	string			Text
+	{
+		set{
+			UILabel label = GetComponent<UILabel>();
+			
+			if( label )
+			{
+				label.text = value;
+			}
+		}
+	}
+		
+
+	//-------
+
+	// フォーマットをつけて表示する	
+	public	void	TextFormat( params object[] str )
+	{
+		UILabel label = GetComponent<UILabel>();
+		
+		if( label )
+		{
+			label.text = string.Format( m_format, str );
+		}
+	}
+	
+	//-------
+
+	// フォーマットをつけて表示する	
+	public	void	TextFormat2( params object[] str )
+	{
+		UILabel label = GetComponent<UILabel>();
+		
+		if( label )
+		{
+			label.text = string.Format( m_format2, str );
+		}
+	}
+}

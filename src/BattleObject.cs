@@ -168,7 +168,7 @@ public class BattleObject : MonoBehaviour
     }
     public void ReceiveHit(AttackInfo attackInfo, HitCollider hitCollider)
     {
-        DamageResult result = Util.CalcDamage(attackInfo, this.m_info);
+        DamageResult result = BattleSystem.Util.CalcDamage(attackInfo, this.m_info);
         if (null == result) return;
     
         hitCollider.ApplyResult(result);
@@ -200,13 +200,13 @@ public class BattleObject : MonoBehaviour
         // reaction
         ApplyReaction(result.m_defender);
         // sound 
-        if (result.m_defender.m_hitSound != ResultHitEffType.None )
+        if (result.m_defender.m_hitSound != ResultHitSoundType.None )
         if ( !PlaySound(hitCollider.HitSound, attackInfo.m_hitPosition) )
         {
             PlaySound(m_defaultHitSound, attackInfo.m_hitPosition);
         }
         // fx        
-        if (result.m_defender.m_hitFx != ResultHitEffType.None)
+        if (result.m_defender.m_hitFx != ResultHitFxType.None)
         {
             if(!PlayFX(hitCollider.HitFX,attackInfo.m_hitPosition))
                 PlayFX(m_defaultHitFX, attackInfo.m_hitPosition);

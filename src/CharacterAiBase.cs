@@ -125,8 +125,8 @@ public class CharacterAiBase : MonoBehaviour {
         m_curStateMachine.SetParameter("m_targetDistance", m_targetDistance);
         m_curStateMachine.SetParameter("m_targetAngle", m_targetAngle);
         m_curStateMachine.SetParameter("m_stopDistance", m_stopDistance);
-        m_curStateMachine.SetParameter("m_countAlly", m_targetAngle);
-        m_curStateMachine.SetParameter("m_countEnemy", m_stopDistance);
+        m_curStateMachine.SetParameter("m_countAlly", m_countAlly);
+        m_curStateMachine.SetParameter("m_countEnemy", m_countEnemy);
         m_curStateMachine.SetParameter("m_hpPercent", m_hpPercent);
         m_curStateMachine.SetParameter("m_die", m_battleObject.IsDie);
     }

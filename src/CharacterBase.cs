@@ -44,7 +44,7 @@ public class CharacterBase : MonoBehaviour
 	{}
     void OnHit(AttackInfo attackInfo)
     {
-        DamageResult result = Util.CalcDamage(attackInfo, this.m_info);
+        DamageResult result = BattleSystem.Util.CalcDamage(attackInfo, this.m_info);
         if (null == result) return;
 
         m_info.m_hp.value = result.m_defender.m_restultHp;

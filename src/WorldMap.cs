@@ -252,10 +252,10 @@ public class WorldMap : MonoBehaviour
 		
 		cursor.transform.position = pos;
 		
-		LocalizedTextMesh mesh = cursor.FindChildComponent<LocalizedTextMesh>( "CurText(Name)" );
+		LocalizedTextMesh mesh = Util.Node.FindChildComponent<LocalizedTextMesh>( cursor, "CurText(Name)" );
 		mesh.localizedKey = stageInfo.m_name;
 		
-		TextMesh stageMesh = cursor.FindChildComponent<TextMesh>( "CurText(Stage)" );
+		TextMesh stageMesh = Util.Node.FindChildComponent<TextMesh>( cursor, "CurText(Stage)" );
 		stageMesh.text = stageInfo.m_id.ToString();
 	}
 	

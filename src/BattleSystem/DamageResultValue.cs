@@ -21,6 +21,9 @@ namespace BattleSystem
 	    /// </summary>
 	    public ResultReactAniType m_reaction;
 
+	    // reaction animation set by HitCollider; when empty it is chosen by m_reaction
+	    public string m_aniName;
+
 	    /// <summary>
 	    /// 타격에 의한 피격자가 그 타격에 대해서 저항한 수치
 	    /// </summary>

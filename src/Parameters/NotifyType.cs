@@ -1,0 +1,13 @@
+namespace Parameters
+{
+	public enum NotifyType
+	{
+		All,
+		Value,
+		ValueBase,
+		Max,
+		MaxBase,
+		Recovery,
+		RecoveryBase,
+	}
+}

@@ -1,0 +1,29 @@
+// Stand-in for the Unity 4 engine (UnityEngine): textures. Plain pixel arrays, nothing is uploaded.
+namespace UnityEngine
+{
+	public class Texture : Object
+	{
+		public virtual int width { get; set; }
+		public virtual int height { get; set; }
+	}
+
+	public class Texture2D : Texture
+	{
+		Color[] m_pixels;
+
+		public Texture2D(int width, int height)
+		{
+			this.width = width;
+			this.height = height;
+			m_pixels = new Color[width * height];
+		}
+
+		public void SetPixel(int x, int y, Color color) { m_pixels[y * width + x] = color; }
+		public Color GetPixel(int x, int y) { return m_pixels[y * width + x]; }
+		public void Apply(bool updateMipmaps) { }
+	}
+
+	public class RenderTexture : Texture
+	{
+	}
+}

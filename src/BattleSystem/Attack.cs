@@ -56,7 +56,7 @@ namespace BattleSystem
         {
             if (this.del == null)
             {
-                this.del = new ChangedNotifyDelegate(del);
+                this.del = del;
                 // bCall calls only the delegate being added, with the current value, not the whole
                 // list.
                 if (bCall)

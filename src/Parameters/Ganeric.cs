@@ -66,7 +66,7 @@ namespace Parameters
 		
 		public void AddDelegate( ChangedNotify del, bool bCall = false ) {
 			if( m_delegate == null ) {
-				m_delegate  = new ChangedNotify( del );
+				m_delegate  = del;
 				if( bCall ) m_delegate( this, NotifyType.All );
 			}
 			else {

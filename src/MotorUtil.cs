@@ -14,9 +14,11 @@ public class MotorUtil : MonoBehaviour
 	public float m_dampOverlapAdj = 10.0f;
 
 	void Update () {
+		if( !m_fixedUpdate ) UpdateCollision();
 	}
 
 	void FixedUpdate() {
+		if( m_fixedUpdate ) UpdateCollision();
 	}
 
 	public void UpdateCollision()

@@ -46,7 +46,7 @@ public class UiVirtualPad : MonoBehaviour
 			if( m_useUnityInput == true )
 				UpdateInputAxisFromUnitInput();
 			else
-				SetAxisValue( touchPos );
+				SetAxisValue( touchPos / m_limitDistance );
 		}
 		else
 		{

@@ -112,7 +112,9 @@ public class ControlTests : Scene
 		Run(1);
 		Assert.Equal(0.5f, input.GetAxis("Pad").x, 3);
 		ui.SendMessage("OnPress", false);
-		Run(3);
+		Run(1);
+		Assert.InRange(input.GetAxis("Pad").x, 0f, 0.5f);
+		Run(2);
 		Assert.Equal(Vector3.zero, input.GetAxis("Pad"));
 
 		GameObject[] b = new GameObject[3];

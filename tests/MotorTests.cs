@@ -74,7 +74,7 @@ public class MotorTests : Scene
 		Assert.Equal(0f, a.transform.position.x, 3);
 		c.transform.position = b.transform.position + new Vector3(0.6f, 0f, 0f);
 		MotorUtil u = Object.FindObjectOfType<MotorUtil>();
-		u.UpdateCollision();
+		Run(1);
 		Assert.Equal(1, u.m_collisionCount);
 		Run(10);
 		Assert.True(Vector3.Distance(b.transform.position, c.transform.position) > 1f);

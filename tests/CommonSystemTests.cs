@@ -51,7 +51,7 @@ public class CommonSystemTests : Scene
 		Application.LoadLevel("Stage");
 		GameObject second = Make("sys", typeof(CommonSystem));
 		Run(1);
-		Assert.True(cs != null && second == null);
+		Assert.True(cs != null && second == null && p1 == null);
 		Assert.Single(Object.FindObjectsOfType(typeof(CommonSystem)));
 		Assert.DoesNotContain("[Error]", Log);
 	}

@@ -12,7 +12,7 @@ public class ControlTests : Scene
 		g.transform.localPosition = new Vector3(0f, -0.97f, 0f);
 		g.GetComponent<GroundChecker>().m_checkDist = checkDist;
 		p.AddComponent<CapsuleCollider>();
-		p.AddComponent<MovingObject>().m_data = new MovingData();
+		p.AddComponent<MovingObject>();
 		p.AddComponent<Animator>();
 		p.AddComponent<CharacterControlNormal>().m_goalFx = Engine.Prefab("GoalFx");
 		return p;

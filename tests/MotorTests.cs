@@ -94,7 +94,7 @@ public class MotorTests : Scene
 		g.transform.localPosition = new Vector3(0f, -0.47f, 0f);
 		g.GetComponent<MotorSmoke>().m_smokePrefab = Engine.Prefab("Smoke");
 		car.AddComponent<BoxCollider>().size = new Vector3(1f, 1f, 2f);
-		car.AddComponent<MovingObject>().m_data = new MovingData();
+		car.AddComponent<MovingObject>();
 		car.AddComponent<Animator>();
 		car.AddComponent<CharaterControlCar>();
 		CarSound cs = car.AddComponent<CarSound>();

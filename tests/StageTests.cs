@@ -90,7 +90,6 @@ public class StageTests : Scene
 		Make("Goal", typeof(BoxCollider), typeof(GoalTrigger)).GetComponent<BoxCollider>().isTrigger = true;
 		MovingObject hero = Make("Hero", typeof(MovingObject), typeof(BoxCollider)).GetComponent<MovingObject>();
 		hero.tag = "Player";
-		hero.m_data = new MovingData();
 		Input.SetKey(KeyCode.Escape, true);
 		Run(2);
 		game.RestartStage();

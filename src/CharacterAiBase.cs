@@ -258,6 +258,7 @@ public class CharacterAiBase : MonoBehaviour {
     public void StartSearchEnemy(float freq)
     {
         m_searchEnemy = true;
+        m_searchEnemyFreq = freq;
         m_searchEnemyTime = m_searchEnemyFreq;
     }
     public void StopSearchEnemy()

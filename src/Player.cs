@@ -40,7 +40,8 @@ public class Player : MonoBehaviour
 	}
 
 	void OnDestroy() {
-		CurrentPlayer = null;
+		if( CurrentPlayer == this )
+			CurrentPlayer = null;
 	}
 	
 	void SetupShadow() {
@@ -91,6 +92,7 @@ public class Player : MonoBehaviour
 		m_itemDist = playerInfo.ItemDistance;
 		m_goldBonus = playerInfo.GoldBonus;
 		m_upCost = playerInfo.UpgradeCost;
+		m_param = playerInfo.m_parameters;
 
 		// 레이어마다 구현방법이 다를껏 같아서 각각의 레이어 컨텐츠에서 구현하기로했다.
 		BattleObject battle_obj = GetComponent<BattleObject>();

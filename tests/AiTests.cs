@@ -115,7 +115,7 @@ public class AiTests : Scene
 		return new FloatParameter { Value = v };
 	}
 
-	// Job 10: the enemy searches, targets, moves and turns to its target, goes home by its spawn distance and ground time, and dies when killed.
+	// Job 10: the enemy searches, targets, moves and turns to its target, goes home by its spawn distance and ground time, searches again with the enemy in sight, and dies when killed.
 	[Fact]
 	public void StateMachineAi()
 	{
@@ -127,7 +127,7 @@ public class AiTests : Scene
 		CharacterAiBase ai = e.gameObject.AddComponent<CharacterAiBase>();
 		ai.m_sightRange = 5f;
 		StateMachine.StateMachine sm = new StateMachine.StateMachine();
-		sm.AddState("Search").Actions.Add(new SearchEnemy());
+		sm.AddState("Search").Actions.Add(new SearchEnemy { freq = F(1f) });
 		sm.States[0].AddTransition("Chase", new HasEnemyTarget { flgTrue = new BoolParameter { Value = true } });
 		State s = sm.AddState("Chase");
 		s.Actions.Add(new MoveToTarget());
@@ -147,7 +147,7 @@ public class AiTests : Scene
 				Run(1);
 			Assert.Equal(n, sb.activeState.Name);
 		};
-		Run(1);
+		Run(40);
 		Assert.Equal("Search", sb.activeState.Name);
 		Assert.True((Vector3)sm.GetParameter("m_spawnPosition") == e.transform.position);
 		until("Chase");
@@ -158,8 +158,8 @@ public class AiTests : Scene
 		Assert.True(e.transform.position.x >= 2f && e.transform.forward.x > 0.9f && mo.m_data.m_jumpPower == 7f);
 		until("Rest");
 		Assert.True(Mathf.Abs(e.transform.position.x) < 0.5f && mo.m_groundTime > 0.2f);
-		Run(5);
-		Assert.Equal("Rest", sb.activeState.Name);
+		Run(1);
+		Assert.Equal("Search", sb.activeState.Name);
 		p.transform.position = e.transform.position + Vector3.right * 1.5f;
 		p.transform.rotation = Quaternion.Euler(0f, -90f, 0f);
 		p.m_info.m_atk.value = 10f;

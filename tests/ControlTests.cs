@@ -80,7 +80,7 @@ public class ControlTests : Scene
 		Assert.True(b.transform.position.x < -5f);
 	}
 
-	// Job 4: pad drags and keys become camera-relative Move axes; buttons count for one frame and show the player's actions.
+	// Job 4: pad drags and keys become camera-relative Move axes; buttons count for one frame and show the table's actions of the spawned character.
 	[Fact]
 	public void PadsAndButtons()
 	{
@@ -130,9 +130,7 @@ public class ControlTests : Scene
 		Assert.Equal(3, input.GetButton("Attack"));
 		Run(1);
 		Assert.Equal(0, input.GetButton("Attack"));
-		Player p = Make("P", typeof(Player)).GetComponent<Player>();
-		p.m_param = new CharacterPlayerInfo.Parameter { m_action = new[] { "Punch", "Kick" } };
-		Util.Message.Broadcast("OnPlayerSelected", p.gameObject);
+		PlayerTests.Setup();
 		Assert.Equal("Kick", b[1].GetComponentInChildren<UILabel>().text);
 		Assert.False(b[2].GetComponentInChildren<UILabel>().enabled);
 	}

@@ -89,11 +89,10 @@ public class MessageTests : Scene
 		Assert.Equal("NY", rx.got);
 	}
 
-	// Job 18: the languages listed, a change applied to labels and text meshes and saved, parts hidden by language.
+	// Job 18: on a first start the default language shows parts by language; the languages listed, a change applied to labels and text meshes and saved.
 	[Fact]
 	public void Languages()
 	{
-		Util.Localization.ChangeLanguage("English");
 		UILabel l = Make("L", typeof(UILabel), typeof(UILocalizeEx)).GetComponent<UILabel>();
 		l.GetComponent<UILocalizeEx>().SetKey("Button/Yes");
 		TextMesh m = Make("M", typeof(TextMesh), typeof(LocalizedTextMesh)).GetComponent<TextMesh>();

@@ -17,11 +17,11 @@ public class PlayerTests : Scene
 		gather.AddComponent<ItemGather>();
 		prefab.AddComponent<CapsuleCollider>();
 		prefab.AddComponent<Player>().m_charId = id;
-		CharacterPlayerInfo.Parameter p = new CharacterPlayerInfo.Parameter { m_maxLv = 10, m_hp = P(100f, 500f), m_atk = P(10f, 30f), m_moveSpeed = P(1f, 3f), m_turnSpeed = P(50f, 150f), m_jumpPower = P(5f, 15f), m_slopeAngle = P(30f, 50f), m_goldBonus = P(0f, 10f), m_itemDistance = P(1f, 2f, 1f), m_upgradeCost = P(0f, 0f) };
+		CharacterPlayerInfo.Parameter p = new CharacterPlayerInfo.Parameter { m_maxLv = 10, m_hp = P(100f, 500f), m_atk = P(10f, 30f), m_moveSpeed = P(1f, 3f), m_turnSpeed = P(50f, 150f), m_jumpPower = P(5f, 15f), m_slopeAngle = P(30f, 50f), m_goldBonus = P(0f, 10f), m_itemDistance = P(1f, 2f, 1f), m_upgradeCost = P(0f, 0f), m_action = new[] { "Punch", "Kick" } };
 		return new CharacterPlayerInfo { m_id = id, m_index = index, m_testKey = key, m_prefab = prefab, m_parameters = p };
 	}
 
-	static void Setup()
+	internal static void Setup()
 	{
 		Util.SecurePlayerPrefs.SetInt("charLv_b", 5);
 		PlayerPrefs.SetInt("CurrentCharacter", 1);
@@ -55,7 +55,7 @@ public class PlayerTests : Scene
 		Input.SetKey(KeyCode.Alpha1, true);
 		Run(1);
 		Player a = Object.FindObjectOfType<Player>();
-		Assert.True(p == null && a.m_charId == "a");
+		Assert.True(p == null && a.m_charId == "a" && Player.CurrentPlayer == a);
 		Assert.Equal(100f, a.GetComponent<BattleObject>().m_info.m_hp.value);
 		Assert.Equal(0, PlayerPrefs.GetInt("CurrentCharacter", -1));
 		a.transform.position = new Vector3(20f, 0f, 0f);

@@ -5,7 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts from an empty scene, fresh prefs and the secure-prefs keys that CommonSystem sets.
+// Each test starts from an empty scene, fresh prefs, no default language and the secure-prefs keys that CommonSystem sets.
 public abstract class Scene : IDisposable
 {
 	protected readonly StringWriter m_log = new StringWriter();
@@ -16,6 +16,7 @@ public abstract class Scene : IDisposable
 		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "prefs-test-" + Environment.ProcessId + ".txt"));
 		Engine.Clear();
 		PlayerPrefs.DeleteAll();
+		Util.Localization.SetDefaultLanguage(null);
 		Util.SecurePlayerPrefs.keys = new string[] { "KEY_PLACEHOLDER_0", "KEY_PLACEHOLDER_1", "KEY_PLACEHOLDER_2", "KEY_PLACEHOLDER_3", "KEY_PLACEHOLDER_4" };
 		Console.SetOut(m_log);
 	}

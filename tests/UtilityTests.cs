@@ -34,6 +34,7 @@ public class UtilityTests : Scene
 		RensaVexUtil.SetActive(root, true);
 		Assert.True(added.activeInHierarchy);
 		Assert.Contains("m_moveSpeed", Util.Reflection.GetPublicFieldName(typeof(MovingData)));
+		Assert.Contains(typeof(float), Util.Reflection.GetPublicFieldType(typeof(MovingData)));
 		Assert.Equal(30f, Util.Reflection.GetField(new MovingData(), "m_moveSpeed"));
 		Util.SecurePlayerPrefs.SetInt("GoldCube", 42);
 		PlayerPrefs.Save();

@@ -27,7 +27,7 @@ namespace Util
 			}
 		}
 
-		// テーブルに無いキー(出来上がった文章も)はそのまま返す. 言語が未設定なら最初の言語.
+		// テーブルに無いキー(出来上がった文章も)はそのまま返す.
 		public static string GetTextValue(string key)
 		{
 			Load();
@@ -47,9 +47,15 @@ namespace Util
 			return list;
 		}
 
+		// 保存された言語, 無ければデフォルト(無ければ最初)の言語
 		public static string GetLanguage()
 		{
-			return PlayerPrefs.GetString(PrefsKey.Config.LANGUAGE, string.Empty);
+			string language = PlayerPrefs.GetString(PrefsKey.Config.LANGUAGE, string.Empty);
+			if (string.IsNullOrEmpty(language))
+			{
+				language = m_defaultLanguage ?? LanguageList()[0];
+			}
+			return language;
 		}
 
 		public static string GetLanguageDisplayName(string language)
@@ -73,9 +79,9 @@ namespace Util
 		// 初回起動はデフォルト(無ければ最初)の言語にする
 		public static void CheckDefaultLanguage()
 		{
-			if (string.IsNullOrEmpty(GetLanguage()))
+			if (string.IsNullOrEmpty(PlayerPrefs.GetString(PrefsKey.Config.LANGUAGE, string.Empty)))
 			{
-				ChangeLanguage(m_defaultLanguage ?? LanguageList()[0]);
+				ChangeLanguage(GetLanguage());
 			}
 		}
 	}

@@ -33,7 +33,7 @@ public sealed class Reflection{
 		foreach (MemberInfo memberInfo in members ) {
 			if( memberInfo.MemberType != MemberTypes.Field )	continue;
 			
-			result.Add( memberInfo.DeclaringType );
+			result.Add( ((FieldInfo)memberInfo).FieldType );
 		}
 		
 		return result.ToArray();

@@ -26,8 +26,7 @@ namespace StateMachine.Condition {
 
 		public override bool Validate()
 		{
-			Debug.Log("Validate");
-			return false;
+			return m_ai.HasEnemyTarget();
 		}
 	}
 }

@@ -100,7 +100,7 @@ public class GimmickTests : Scene
 	public void MovingGimmicks()
 	{
 		Platform pf = Make("pf", typeof(BoxCollider), typeof(Rigidbody), typeof(Platform)).GetComponent<Platform>();
-		Rotation rot = Make("rot", typeof(Rotation)).GetComponent<Rotation>();
+		Rotation rot = Make("rot", typeof(PlayMakerFSM), typeof(Rotation)).GetComponent<Rotation>();
 		rot.m_flgOn = true;
 		rot.m_speed = rot.m_accel = 90f;
 		Laser l = Make("laser", typeof(LineRenderer), typeof(Laser)).GetComponent<Laser>();
@@ -121,6 +121,7 @@ public class GimmickTests : Scene
 		rot.m_flgOn = false;
 		Run(50);
 		Assert.Equal(0f, rot.m_currentSpeed);
+		Assert.Equal(new[] { "On", "Off" }, rot.GetComponent<PlayMakerFSM>().Events);
 		Assert.Equal(108f, Vector3.Angle(Vector3.forward, rot.transform.forward), 1);
 	}
 }

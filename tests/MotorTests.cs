@@ -51,11 +51,14 @@ public class MotorTests : Scene
 		Assert.True(a.transform.position.y > 2f);
 		Assert.Contains(MasterAudio.Played, s => s.group == "HighJump");
 		Run(100);
-		GameObject lift = Make("Lift");
+		GameObject lift = Make("Lift", typeof(BoxCollider), typeof(Rigidbody), typeof(Platform));
+		lift.tag = "MovingPlatform";
+		lift.transform.position = p - new Vector3(0f, 1.5f, 0f);
 		Trigger("Area", p, typeof(MovingPlatform)).transform.parent = lift.transform;
-		Run(2);
-		lift.transform.position = new Vector3(0f, 0f, 3f);
-		Assert.Equal(p.z + 3f, a.transform.position.z, 2);
+		Run(100);
+		Assert.Equal(lift.transform, a.transform.parent);
+		Assert.Equal(p.x + 2f, lift.transform.position.x, 2);
+		Assert.Equal(p.x + 2f, a.transform.position.x, 1);
 	}
 
 	// Job 11: the spider's attack and explosions push motors, and overlapping motors are pushed apart.

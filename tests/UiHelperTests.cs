@@ -39,7 +39,9 @@ public class UiHelperTests : Scene
 		zone.m_functionName = "UIEvent_SelectOK";
 		foreach (string tag in new[] { "Player", "Enemy" })
 			Make(tag, typeof(SphereCollider), typeof(Rigidbody)).tag = tag;
-		Add<PMEventTouch>("touch").m_fsmEventName = "TOUCH";
+		PMEventTouch touch = Make("touch", typeof(BoxCollider), typeof(PMEventTouch)).GetComponent<PMEventTouch>();
+		touch.m_fsmEventName = "TOUCH";
+		touch.transform.position = new Vector3(10f, 0f, 5f);
 		UIButtonOpenURL url = Add<UIButtonOpenURL>("url");
 		url.m_url = "http://a";
 		url.m_urlAndroid = "market://b";
@@ -54,7 +56,12 @@ public class UiHelperTests : Scene
 		close.SendMessage("OnClick");
 		Run(10);
 		Assert.Equal(Vector3.zero, win.transform.localScale);
-		foreach (string n in new[] { "touch", "url", "stat" })
+		Make("cam", typeof(Camera)).tag = "MainCamera";
+		GameObject.Find("cam").transform.position = new Vector3(10f, 0f, 0f);
+		Input.SetMousePosition(new Vector3(Screen.width / 2f, Screen.height / 2f, 0f));
+		Input.SetMouseButton(0, true);
+		Run(2);
+		foreach (string n in new[] { "url", "stat" })
 			GameObject.Find(n).SendMessage("OnClick");
 		Assert.Equal("market://b", Application.lastOpenedURL);
 		Application.platform = RuntimePlatform.WindowsPlayer;

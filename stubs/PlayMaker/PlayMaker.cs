@@ -1,4 +1,4 @@
-// Stand-in for PlayMaker: global events are recorded and logged; global variables are kept by name.
+// Stand-in for PlayMaker: global and per-FSM events are recorded and logged; global variables are kept by name.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -10,6 +10,15 @@ public class PlayMakerFSM : MonoBehaviour
 	{
 		BroadcastEvents.Add(fsmEventName);
 		Debug.Log("PlayMaker event: " + fsmEventName);
+	}
+
+	// Events sent to this FSM alone, in order.
+	public List<string> Events = new List<string>();
+
+	public void SendEvent(string fsmEventName)
+	{
+		Events.Add(fsmEventName);
+		Debug.Log("PlayMaker event to " + name + ": " + fsmEventName);
 	}
 }
 

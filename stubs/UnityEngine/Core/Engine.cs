@@ -22,7 +22,7 @@ namespace UnityEngine
 		internal static readonly object s_none = new object();
 		static Dictionary<(Type, string), (MethodInfo m, Type p)[]> s_methods = new Dictionary<(Type, string), (MethodInfo, Type)[]>();
 
-		// One frame of the scene, advanced by deltaTime seconds (scaled by Time.timeScale).
+		// One frame of the scene, advanced by deltaTime seconds (scaled by Time.timeScale). A left press sends OnMouseDown to the collider under the mouse.
 		public static void Frame(float deltaTime)
 		{
 			Time.Step(deltaTime);
@@ -40,6 +40,9 @@ namespace UnityEngine
 				Run("FixedUpdate");
 				Physics.Step(Time.deltaTime);
 			}
+			RaycastHit hit;
+			if (Input.GetMouseButtonDown(0) && Camera.main != null && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit))
+				hit.collider.gameObject.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
 			Run("Update");
 			foreach (Pending p in s_invokes.ToArray())
 				if (p.due <= Time.time && s_invokes.Remove(p) && !p.b.m_destroyed && Call(p.b, p.name) == s_none)

@@ -72,6 +72,7 @@ namespace UnityEngine
 		public static bool GetButton(string name) { return s_buttons.held.Contains(name); }
 		public static bool GetButtonDown(string name) { return s_buttons.down.Contains(name); }
 		public static bool GetMouseButton(int button) { return s_mouse.held.Contains(button); }
+		internal static bool GetMouseButtonDown(int button) { return s_mouse.down.Contains(button); }
 		public static bool GetMouseButtonUp(int button) { return s_mouse.up.Contains(button); }
 
 		public static float GetAxis(string name)

@@ -12,7 +12,8 @@ namespace UnityEngine
 		internal virtual Shape Shape { get { return new Shape { a = transform.position, b = transform.position }; } }
 
 		public Bounds bounds { get { return Shape.Bounds; } }
-		public Rigidbody attachedRigidbody { get { return gameObject.GetComponentInParent<Rigidbody>(); } }
+		// A character controller is its own physics actor: only a body on its own object is attached.
+		public Rigidbody attachedRigidbody { get { return this is CharacterController ? GetComponent<Rigidbody>() : gameObject.GetComponentInParent<Rigidbody>(); } }
 	}
 
 	public class BoxCollider : Collider

@@ -3,9 +3,10 @@ using Xunit;
 
 public class PlayerTests : Scene
 {
-	static CharacterPlayerInfo.ParameterFloat P(float b, float m, float d = 0f)
+	// A stat from b to m over the levels (linear unless c is given), cut to d decimals.
+	internal static CharacterPlayerInfo.ParameterFloat P(float b, float m, float d = 0f, AnimationCurve c = null)
 	{
-		return new CharacterPlayerInfo.ParameterFloat { m_base = b, m_max = m, m_decimalPow2 = d, m_levelCurve = AnimationCurve.Linear(0f, 0f, 1f, 1f) };
+		return new CharacterPlayerInfo.ParameterFloat { m_base = b, m_max = m, m_decimalPow2 = d, m_levelCurve = c ?? AnimationCurve.Linear(0f, 0f, 1f, 1f) };
 	}
 
 	static CharacterPlayerInfo Info(string id, int index, KeyCode key)

@@ -1,15 +1,11 @@
 using UnityEngine;
 using Xunit;
 using M = MessageTests;
+using static PlayerTests;
 
 public class ShopTests : Scene
 {
 	const string BuyParts = "Button(Buy) Button(Upgrade) Button(Ok) Button(Close) Label(Title) Label(Price) Sprite(Port) Label(CharInfo) Label(lvV) Label(hpV) Label(atkV) Label(moveV) Label(turnV) Label(jumpV) Label(slopeV) Label(gcdistV) Label(bonusV) Label(UpgradePrice)";
-
-	static CharacterPlayerInfo.ParameterFloat P(float a, float b)
-	{
-		return new CharacterPlayerInfo.ParameterFloat { m_base = a, m_max = b, m_levelCurve = AnimationCurve.Linear(0f, 0f, 1f, 1f) };
-	}
 
 	static CharacterPlayerInfo Char(int i, bool have)
 	{

@@ -3,15 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static PlayerTests;
 
 public class UtilityTests : Scene
 {
 	static readonly string s_dir = Path.Combine(Path.GetTempPath(), "utiltest-" + Environment.ProcessId);
-
-	static CharacterPlayerInfo.ParameterFloat P(float b, float m, float d, AnimationCurve c = null)
-	{
-		return new CharacterPlayerInfo.ParameterFloat { m_base = b, m_max = m, m_decimalPow2 = d, m_levelCurve = c ?? AnimationCurve.Linear(0f, 0f, 1f, 1f) };
-	}
 
 	// Job 23: hashes, files, node helpers, reflection, and secure prefs read back after a reload from the file.
 	[Fact]

@@ -12,8 +12,7 @@ namespace UnityEngine
 		internal virtual Shape Shape { get { return new Shape { a = transform.position, b = transform.position }; } }
 
 		public Bounds bounds { get { return Shape.Bounds; } }
-		// A character controller is its own physics actor: only a body on its own object is attached.
-		public Rigidbody attachedRigidbody { get { return this is CharacterController ? GetComponent<Rigidbody>() : gameObject.GetComponentInParent<Rigidbody>(); } }
+		public virtual Rigidbody attachedRigidbody { get { return gameObject.GetComponentInParent<Rigidbody>(); } }
 	}
 
 	public class BoxCollider : Collider
@@ -56,6 +55,9 @@ namespace UnityEngine
 		CollisionFlags m_flags;
 
 		internal override Shape Shape { get { return Shape.Capsule(transform, center, radius, height, 1); } }
+
+		// A character controller is its own physics actor: only a body on its own object is attached.
+		public override Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
 
 		public bool isGrounded { get { return (m_flags & CollisionFlags.Below) != 0; } }
 		public CollisionFlags collisionFlags { get { return m_flags; } }

@@ -231,6 +231,7 @@ public class AITest : MonoBehaviour
         }
         if (maxAi != null)
         {
+            m_currentAiState = maxAi;
             // The message name is the enum name, such as OnAiChase. It goes to this object and its
             // children, and nothing happens if no one receives it.
             gameObject.BroadcastMessage(

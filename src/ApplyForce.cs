@@ -22,11 +22,12 @@ public class ApplyForce : MonoBehaviour {
 		m_direction.Normalize();
 	}
 	void Apply(Rigidbody body) {
+		Rigidbody other = body;
 		if(applyMyBody) {
 			body = rigidbody;
 		}
 		if(body != null) {
-			if(m_tags.Count == 0 || m_tags.Contains(body.tag)) {
+			if(m_tags.Count == 0 || (other != null && m_tags.Contains(other.tag))) {
 				body.AddForce(m_direction * m_force, m_forceMode);
 				if(false == string.IsNullOrEmpty(m_playSound)) {
 					MasterAudio.PlaySound3DAtVector3AndForget(m_playSound, transform.position);

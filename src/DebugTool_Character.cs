@@ -7,6 +7,12 @@ public class DebugTool_Character : DebugTool {
 
 	// Update is called once per frame
 	void Update () {
+		if(Input.GetKeyDown(KeyCode.Minus)) {
+			ChangeCharacterLevel(-1);
+		}
+		if(Input.GetKeyDown(KeyCode.Equals)) {
+			ChangeCharacterLevel(+1);
+		}
 	}
 
 	void OnGUI() {
@@ -18,11 +24,11 @@ public class DebugTool_Character : DebugTool {
 
 		m_buttonSY = 20;
 		GUILayout.BeginHorizontal();
-		if(Button("<", GUILayout.ExpandWidth(false)) || Input.GetKeyDown(KeyCode.Minus)) {
+		if(Button("<", GUILayout.ExpandWidth(false))) {
 			ChangeCharacterLevel(-1);
 		}
 		Label("Lv:" + Player.CurrentPlayer.m_level);
-		if(Button(">", GUILayout.ExpandWidth(false)) || Input.GetKeyDown(KeyCode.Equals)) {
+		if(Button(">", GUILayout.ExpandWidth(false))) {
 			ChangeCharacterLevel(+1);
 		}
 		GUILayout.EndHorizontal();

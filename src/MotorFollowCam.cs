@@ -32,7 +32,6 @@ public class MotorFollowCam : MonoBehaviour
 	
 	void Start()
 	{
-		m_targetObject = null;
 	}
 
 	// Use this for initialization
@@ -104,10 +103,10 @@ public class MotorFollowCam : MonoBehaviour
 	{
 			if(!m_init)
 			{
-				m_init = true;
 				m_posEye = transform.position;
 				if(m_targetObject != null )
 				{
+					m_init = true;
 					m_posTargetPrev = m_targetObject.transform.position;
 					m_posTarget = m_targetObject.transform.position;
 				}

@@ -415,7 +415,7 @@ public class MovingObject : MonoBehaviour {
             if( !rigidbody.isKinematic ) {
                 rigidbody.AddForce( m_moveDir  * moveSpeed * Time.deltaTime , ForceMode.VelocityChange   );
             }else {
-                rigidbody.MovePosition( transform.position + ( (m_moveDir * moveSpeed) * Time.deltaTime ) * Time.deltaTime );
+                rigidbody.MovePosition( transform.position + (m_moveDir * moveSpeed) * Time.deltaTime );
             }
 
         }

@@ -73,7 +73,7 @@ public class AiTests : Scene
 		Assert.InRange(Vector3.Distance(ai.transform.position, p.transform.position), 0f, 2f);
 	}
 
-	// AITest rules: state scores; only enemies (a Motor, another tag) inside the forward sight sphere count; a 0 score is never chosen.
+	// AITest rules: state scores; only enemies (a Motor, another tag) inside the forward sight sphere count; a 0 score is never chosen; the chosen state becomes the current one, whose transitions are scored next.
 	[Fact]
 	public void AiScoresAndSelection()
 	{
@@ -102,12 +102,11 @@ public class AiTests : Scene
 		Assert.Equal("", probe.heard);
 		p.transform.position = new Vector3(0f, 0f, -2.3f);
 		Run(20);
-		Assert.Matches("^C+$", probe.heard);
+		Assert.Matches("^(CI)+C?$", probe.heard);
 		probe.heard = "";
 		p.transform.position = new Vector3(0f, 0f, 1f);
 		Run(60);
-		Assert.Matches("^[CA]+$", probe.heard);
-		Assert.True(probe.heard.Contains("A") && probe.heard.Contains("C"));
+		Assert.Matches("^A?(CA)+C?$", probe.heard);
 	}
 
 	static FloatParameter F(float v)
@@ -153,6 +152,7 @@ public class AiTests : Scene
 		until("Chase");
 		Run(10);
 		Assert.Same(p.gameObject, sm.GetParameter("m_target"));
+		Assert.Equal(0, sm.GetParameter("m_countAlly"));
 		Assert.True((bool)sm.GetParameter("m_hasTarget"));
 		until("Home");
 		Assert.True(e.transform.position.x >= 2f && e.transform.forward.x > 0.9f && mo.m_data.m_jumpPower == 7f);

@@ -62,6 +62,11 @@ public class ControlTests : Scene
 		Assert.Equal(1, PlayerPrefs.GetInt("clear_" + Game.CurrentStage));
 		p.SendMessage("OnPlayerGoal");
 		Assert.Equal(p.transform.position, GameObject.Find("GoalFx(Clone)").transform.position);
+		p.rigidbody.isKinematic = true;
+		m.m_controlMoveDir = Vector3.forward;
+		Vector3 before = p.transform.position;
+		Run(1);
+		Assert.Equal(m.m_data.m_moveSpeed * 0.02f, p.transform.position.z - before.z, 4);
 	}
 
 	// Job 3 rules: a gentle slope holds the player and tilts it to the ground normal, a slope over the limit slides it down.

@@ -68,6 +68,7 @@ public class AssetBundleDownloder : MonoBehaviour
 			Debug.Log("assetBundle Loaded");
 
 			PlayMakerFSM.BroadcastEvent(m_completeMessage);
+			assetBundle.Unload(false);
 		}
 	}
 }

@@ -92,7 +92,7 @@ public class DynamicSoundBank : MonoBehaviour {
 	}
 
 	void OnDestroy() {
-		if (m_index == 0)
+		if (!g_list.Contains(this))
 			return;
 		
 		Debug.Log("OnDestroy : " + m_index);

@@ -70,10 +70,11 @@ public class GameInput : Singleton<GameInput>
 	{
 		m_hashButton.Clear ();
 
-		foreach(object v in m_hashAxis.Values)
+		foreach(object k in new ArrayList(m_hashAxis.Keys))
 		{
-			Vector3 val = (Vector3)v;
+			Vector3 val = (Vector3)m_hashAxis[k];
 			val *= 0.9f;
+			m_hashAxis[k] = val;
 		}
 
 	}

@@ -65,8 +65,11 @@ public class Lift : MonoBehaviour {
 			MasterAudio.PlaySound3DAndForget(m_moveAmbientSound, this.transform, true, m_moveAmbientSoundVolume);
 		}
 
-		m_startSoundResult = MasterAudio.PlaySound3DFollowTransform(m_moveStartSound, this.transform);
-		m_startSoundResult.ActingVariation.SoundFinished += ActingVariation_SoundFinished;
+		PlaySoundResult result = MasterAudio.PlaySound3DFollowTransform(m_moveStartSound, this.transform);
+		if (result != null && result.ActingVariation != null) {
+			m_startSoundResult = result;
+			m_startSoundResult.ActingVariation.SoundFinished += ActingVariation_SoundFinished;
+		}
 	}
 
 	private void OnDestroy() {

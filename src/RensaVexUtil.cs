@@ -177,8 +177,9 @@ public class RensaVexUtil
 			}
 			catch (Exception e)
 			{
-				// Only write failures are caught. They are logged as warnings and not rethrown.
+				// Only write failures are caught. They are logged as warnings and reported as false.
 				Debug.LogWarning(e);
+				return false;
 			}
 			finally
 			{
@@ -196,9 +197,8 @@ public class RensaVexUtil
 		// obj must not be null, because its runtime type picks the serializer.
 		Debug.Log("SerializeObject <" + obj.GetType().ToString() + "> : " + fileName);		
 		
-		// The target is truncated before serializing, so a failed Serialize leaves an empty or
-		// partial file.
-		using (FileStream fs = File.Open(fileName, FileMode.Create))
+		// Serialized in memory first, so a failed Serialize leaves the file as it was and throws.
+		using (MemoryStream fs = new MemoryStream())
 		using (StreamWriter sw = new StreamWriter(fs, Encoding.UTF8))
 		{
 			try
@@ -209,10 +209,13 @@ public class RensaVexUtil
                 xmlSN.Add(string.Empty, string.Empty);
                 XmlSerializer xmlSer = new XmlSerializer(obj.GetType());
                 xmlSer.Serialize(sw, obj, xmlSN);	                
+                sw.Flush();
+                File.WriteAllBytes(fileName, fs.ToArray());
 			}
 			catch(Exception e)
 			{
 				Debug.LogWarning(e);
+				throw;
 			}
 			finally
 			{
@@ -414,7 +417,8 @@ public class RensaVexUtil
             Debug.LogWarning("해당 이름의 게임 오브젝트를 찾을수 없습니다 : " + gameObjectName);
             return null;
         }
-        return go.GetComponentInChildren<T>();
+        T[] comps = go.GetComponentsInChildren<T>(includeInactive);
+        return comps.Length > 0 ? comps[0] : null;
     }
 
     public static T[] GetComponentsInChildren<T>(string gameObjectName, bool includeInactive = false) where T : Component

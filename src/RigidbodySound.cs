@@ -90,13 +90,14 @@ public class RigidbodySound : MonoBehaviour {
 
         PlaySoundResult result =  MasterAudio.PlaySound3DFollowTransform( m_moveStartSound , transform, 1.0f, null, 0 );
         
-        result.ActingVariation.SoundFinished += ActingVariation_SoundFinished;
+        if( result != null && result.ActingVariation != null )
+            result.ActingVariation.SoundFinished += ActingVariation_SoundFinished;
 
     } 
 
     void ActingVariation_SoundFinished()
     {
-        if( !string.IsNullOrEmpty( m_moveLoopSound ) )
+        if( m_moving && !string.IsNullOrEmpty( m_moveLoopSound ) )
         {
             MasterAudio.PlaySound3DAndForget( m_moveLoopSound   , transform , true, 1.0f, null, 0 );
         }

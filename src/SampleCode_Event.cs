@@ -316,6 +316,7 @@ public class SampleCode_Event : MonoBehaviour {
 	{
 		// 이미지 효과를 얻고자 하는 카메라에 이 함수를 사용할 수 있다.
 		// source 랜더 텍스처로 화면 효과를 구현한 다음에 destination 랜더 텍스처에 출력한다.
+		Graphics.Blit(source, destination);
 	}
   
   	

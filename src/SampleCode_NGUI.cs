@@ -4,14 +4,12 @@ public class SampleCode_NGUI : MonoBehaviour {
 		
 	// Use this for initialization
 	void Start () {
-	
+        TweenColor.Begin(gameObject, 0.15f, Color.white).from = Color.red;
 	}
 
 	
 	// Update is called once per frame
 	void Update () {
-        // Runs every frame, so the tween restarts from red each frame.
-        TweenColor.Begin(gameObject, 0.15f, Color.white).from = Color.red;
 
 	}
 }

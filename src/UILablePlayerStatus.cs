@@ -29,6 +29,7 @@ public class UILablePlayerStatus : MonoBehaviour
 
 	private void RegistDelegate()
 	{
+		UnregistDelegate();
 		Player player = Player.CurrentPlayer;
 		if (player == null) return;
 		BattleObject info = player.GetComponent<BattleObject>();
@@ -62,6 +63,11 @@ public class UILablePlayerStatus : MonoBehaviour
 
 	void Update()
 	{
+	}
+
+	void OnDestroy()
+	{
+		UnregistDelegate();
 	}
 
 	private void OnChangedValue(float value)

@@ -85,6 +85,10 @@ public class UiVirtualPad : MonoBehaviour
 			// ゲームに入力を送る
 			SetAxisValue( touchPos );
 		}
+		else
+		{
+			SetAxisValue( Vector3.zero );
+		}
 	}
 	
 	//---------

@@ -56,6 +56,10 @@ public class VirtualPad : MonoBehaviour
 	void UpdatePad()
 	{
 		int fingerId = -1;
+		// 숨겨진 패드는 눌리지 않는다 (OnGUI 가 위치를 계산하지 않는다)
+		bool visible = m_visibleGui
+			&& !( m_invisibleWeb && Application.platform == RuntimePlatform.WindowsWebPlayer )
+			&& !( m_invisiblePc && Application.platform == RuntimePlatform.WindowsPlayer );
 
 		// 모바일
 		foreach( Touch touch in Input.touches )
@@ -64,7 +68,7 @@ public class VirtualPad : MonoBehaviour
 			touchPos.y = Screen.height - touchPos.y;
 			
 			float dist = Vector2.Distance( touchPos, m_guiPos );
-			if( dist < m_checkRadius )
+			if( visible && dist < m_checkRadius )
 			{
 				m_pos = touchPos - m_guiPos;
 				fingerId = touch.fingerId;
@@ -73,7 +77,7 @@ public class VirtualPad : MonoBehaviour
 		}
 
 		// pc
-		if( fingerId == -1 &&
+		if( fingerId == -1 && visible &&
 		    Input.GetMouseButton( 0 ) )
 		{
 			Vector2 touchPos = new Vector2( Input.mousePosition.x, Input.mousePosition.y );
@@ -176,11 +180,12 @@ public class VirtualPad : MonoBehaviour
 			break;
 			
 		case Pivot.Left:
-			pos.x += Screen.width / 2 + width;
+			pos.y += Screen.height / 2;
 			break;
 			
 		case Pivot.Center:
 			pos.x += Screen.width / 2;
+			pos.y += Screen.height / 2;
 			
 			break;
 			

@@ -85,7 +85,7 @@ public class ControlTests : Scene
 		Assert.True(b.transform.position.x < -5f);
 	}
 
-	// Job 4: pad drags and keys become camera-relative Move axes; buttons count for one frame and show the table's actions of the spawned character.
+	// Job 4: pad drags and keys become camera-relative Move axes that fade by a tenth each frame; the Left and Center pivots centre the pad, a hidden pad takes no press, a drag back into the dead zone zeroes the axis; buttons count for one frame and show the table's actions of the spawned character.
 	[Fact]
 	public void PadsAndButtons()
 	{
@@ -101,12 +101,33 @@ public class ControlTests : Scene
 		Run(1);
 		Input.SetMouseButton(0, true);
 		Run(1);
-		Assert.Equal(0.6f, input.GetAxis("Move").z, 3);
+		Assert.Equal(0.54f, input.GetAxis("Move").z, 3);
 		Assert.Equal(0f, Vector3.Distance(Vector3.right, input.GetAxisCam("Move")), 3);
 		Input.SetMouseButton(0, false);
 		Input.SetAxis("Horizontal", 1f);
 		Run(20);
 		Assert.Equal(0f, Vector3.Distance(-Vector3.forward, input.GetAxisCam("Move")), 3);
+		Input.SetAxis("Horizontal", 0f);
+		System.Func<VirtualPad, float, float, float> press = (vp, x, y) =>
+		{
+			Input.SetMouseButton(0, false);
+			Run(1);
+			Input.SetMousePosition(new Vector3(x, Screen.height - y, 0f));
+			Input.SetMouseButton(0, true);
+			Run(1);
+			return vp.m_controlDir.z;
+		};
+		pad.m_pivot = VirtualPad.Pivot.Left;
+		pad.m_center = new Vector2(200f, 0f);
+		Assert.Equal(0.6f, press(pad, 200f, 300f), 3);
+		pad.m_pivot = VirtualPad.Pivot.Center;
+		pad.m_center = Vector2.zero;
+		Assert.Equal(0.6f, press(pad, 640f, 300f), 3);
+		VirtualPad hidden = Make("Hidden", typeof(VirtualPad)).GetComponent<VirtualPad>();
+		hidden.m_name = "Hidden";
+		hidden.m_visibleGui = false;
+		Assert.Equal(0f, press(hidden, 0f, 60f));
+		Input.SetMouseButton(0, false);
 
 		GameObject ui = Make("UiPad", typeof(UiVirtualPad));
 		UiVirtualPad u = ui.GetComponent<UiVirtualPad>();
@@ -115,7 +136,14 @@ public class ControlTests : Scene
 		UICamera.lastTouchPosition = new Vector2(680f, 360f);
 		ui.SendMessage("OnPress", true);
 		Run(1);
-		Assert.Equal(0.5f, input.GetAxis("Pad").x, 3);
+		Assert.Equal(0.45f, input.GetAxis("Pad").x, 3);
+		UICamera.lastTouchPosition = new Vector2(645f, 360f);
+		ui.SendMessage("OnDrag", Vector2.zero);
+		Run(1);
+		Assert.Equal(Vector3.zero, input.GetAxis("Pad"));
+		UICamera.lastTouchPosition = new Vector2(680f, 360f);
+		ui.SendMessage("OnDrag", Vector2.zero);
+		Run(1);
 		ui.SendMessage("OnPress", false);
 		Run(1);
 		Assert.InRange(input.GetAxis("Pad").x, 0f, 0.5f);

@@ -68,7 +68,7 @@ public class GimmickTests : Scene
 		Assert.Equal(Vector3.right * 2f, pushed.velocity);
 	}
 
-	// Job 12: lifts and bodies play move, loop and impact sounds.
+	// Job 12: lifts and bodies play move, loop and impact sounds; a body that stops before its start sound ends plays no loop; no start sound is no fault.
 	[Theory]
 	[InlineData(typeof(Lift))]
 	[InlineData(typeof(RigidbodySound))]
@@ -89,6 +89,18 @@ public class GimmickTests : Scene
 		r.velocity = Vector3.zero;
 		Run(30);
 		Assert.Empty(MasterAudio.Playing);
+		r.velocity = Vector3.right * 6f;
+		Run(1);
+		r.velocity = Vector3.zero;
+		Run(30);
+		Assert.Empty(MasterAudio.Playing);
+		s.m_moveStartSound = "";
+		r.velocity = Vector3.right * 6f;
+		Run(1);
+		Assert.Contains("lift/amb", MasterAudio.Playing.ConvertAll(x => x.soundGroup));
+		Assert.DoesNotContain("[Error]", Log);
+		r.velocity = Vector3.zero;
+		Run(30);
 		Box("wall", r.transform.position.x + 1.2f, false);
 		r.velocity = Vector3.right * 20f;
 		Run(2);

@@ -64,7 +64,7 @@ public class MiscJobTests : Scene
 		TweenColor tw = go.GetComponent<TweenColor>();
 		Assert.True(tw.enabled);
 		Assert.Equal(Color.red, tw.from);
-		Assert.InRange(go.GetComponent<UIWidget>().color.g, 0.1f, 0.2f);
+		Assert.Equal(0.08f / 0.15f, go.GetComponent<UIWidget>().color.g, 3);
 		go.SendMessage("OnBecameInvisible");
 		Assert.False(go.GetComponent<SampleCode_Event>().enabled);
 		m_log.GetStringBuilder().Clear();

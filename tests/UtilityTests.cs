@@ -9,7 +9,7 @@ public class UtilityTests : Scene
 {
 	static readonly string s_dir = Path.Combine(Path.GetTempPath(), "utiltest-" + Environment.ProcessId);
 
-	// Job 23: hashes, files, node helpers, reflection, and secure prefs read back after a reload from the file.
+	// Job 23: hashes, files, node helpers (inactive children only when asked), reflection, and secure prefs read back after a reload from the file.
 	[Fact]
 	public void UtilityLibrary()
 	{
@@ -29,6 +29,10 @@ public class UtilityTests : Scene
 		Assert.False(deep.activeInHierarchy);
 		RensaVexUtil.SetActive(root, true);
 		Assert.True(added.activeInHierarchy);
+		SphereCollider hidden = deep.AddComponent<SphereCollider>();
+		deep.SetActive(false);
+		Assert.Null(RensaVexUtil.FindComponent<SphereCollider>("root"));
+		Assert.Same(hidden, RensaVexUtil.FindComponent<SphereCollider>("root", true));
 		Assert.Contains("m_moveSpeed", Util.Reflection.GetPublicFieldName(typeof(MovingData)));
 		Assert.Contains(typeof(float), Util.Reflection.GetPublicFieldType(typeof(MovingData)));
 		Assert.Equal(30f, Util.Reflection.GetField(new MovingData(), "m_moveSpeed"));
@@ -75,7 +79,7 @@ public class UtilityTests : Scene
 		Assert.Equal(7f, info.HP);
 	}
 
-	// Rule: encoding, XML and deep copies give back what went in; a missing or broken XML file gives null.
+	// Rule: encoding, XML and deep copies give back what went in; a missing or broken XML file gives null; a failed XML write throws and leaves the file as it was.
 	[Fact]
 	public void RoundTrips()
 	{
@@ -85,6 +89,8 @@ public class UtilityTests : Scene
 		RensaVexUtil.SerializeObject(new Parameters.Ganeric<int> { m_value = 5, m_max = 9 }, file);
 		Parameters.Ganeric<int> g = RensaVexUtil.DeserializeObject<Parameters.Ganeric<int>>(file);
 		Assert.Equal(new[] { 5, 9 }, new[] { g.m_value, g.m_max });
+		Assert.ThrowsAny<Exception>(() => RensaVexUtil.SerializeObject(new System.Collections.Hashtable(), file));
+		Assert.Equal(5, RensaVexUtil.DeserializeObject<Parameters.Ganeric<int>>(file).m_value);
 		File.WriteAllText(file, "<Ganeric");
 		Assert.Null(RensaVexUtil.DeserializeObject<Parameters.Ganeric<int>>(file));
 		Assert.Null(RensaVexUtil.DeserializeObject<Parameters.Ganeric<int>>(file + "x"));

@@ -35,8 +35,13 @@ namespace DarkTonic.MasterAudio
 			s_instance = this;
 		}
 
+		// A sound with no group name plays nothing, and the call answers null.
 		internal static PlaySoundResult Play(string group, Transform source, Vector3 point, bool follow, float volume)
 		{
+			if (string.IsNullOrEmpty(group))
+			{
+				return null;
+			}
 			Played.Add(new PlayedSound { group = group, transform = source, point = point, volume = volume });
 			GameObject go = new GameObject(group);
 			go.transform.position = point;

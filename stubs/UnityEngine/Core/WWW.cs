@@ -16,6 +16,11 @@ namespace UnityEngine
 	public sealed class AssetBundle : Object
 	{
 		public Object mainAsset { get { return null; } }
+
+		// Nothing is kept in memory here, so there is nothing to free.
+		public void Unload(bool unloadAllLoadedObjects)
+		{
+		}
 	}
 
 	// Done as soon as it is made: a file is read at once.

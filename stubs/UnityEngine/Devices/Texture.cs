@@ -1,4 +1,4 @@
-// Stand-in for the Unity 4 engine (UnityEngine): textures. Plain pixel arrays, nothing is uploaded.
+// Stand-in for the Unity 4 engine (UnityEngine): textures. Plain pixel arrays, nothing is uploaded or drawn.
 namespace UnityEngine
 {
 	public class Texture : Object
@@ -25,5 +25,13 @@ namespace UnityEngine
 
 	public class RenderTexture : Texture
 	{
+	}
+
+	// The renderer's copy of one texture into another: nothing is drawn here.
+	public static class Graphics
+	{
+		public static void Blit(Texture source, RenderTexture dest)
+		{
+		}
 	}
 }

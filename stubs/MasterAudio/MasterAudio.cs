@@ -49,7 +49,7 @@ namespace DarkTonic.MasterAudio
 			v.soundGroup = group;
 			v.source = source;
 			v.follow = follow;
-			v.loop = group != null && LoopingGroups.Contains(group);
+			v.loop = LoopingGroups.Contains(group);
 			v.volume = volume;
 			Playing.Add(v);
 			return new PlaySoundResult { SoundPlayed = true, ActingVariation = v };

@@ -58,9 +58,9 @@ public class CommonSystem : MonoBehaviour
 						CharacterControlNormal controll = obj.GetComponent<CharacterControlNormal>();
 						if(controll != null && controll.m_enableInput) {
 							
-						    Ray m_ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+						    Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 							RaycastHit hit = new RaycastHit();
-							if( Physics.Raycast( m_ray, out hit ) ) {
+							if( Physics.Raycast( ray, out hit ) ) {
 								controll.transform.position = hit.point;
 								return;
 							}	

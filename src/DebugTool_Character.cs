@@ -45,9 +45,9 @@ public class DebugTool_Character : DebugTool {
 		Label("cost\n" + Player.CurrentPlayer.m_upCost);
 		GUILayout.EndHorizontal();
 
-		bool flg = GUILayout.Toggle(m_character, "Character");
-		if(flg != m_character) {
-			m_character = flg;
+		bool character = GUILayout.Toggle(m_character, "Character");
+		if(character != m_character) {
+			m_character = character;
 			if(false == m_character) {
 				ResizeWindow();
 			}
@@ -95,10 +95,10 @@ public class DebugTool_Character : DebugTool {
 			start.SetChangeCharacterPlayer(info);
 		}
 	}
-	void ChangeCharacterLevel(int p) {
+	void ChangeCharacterLevel(int delta) {
 		CharacterPlayerInfo info = DataTableCharacterPlayer.GetCurrentCharacterPlayerInfo();
 		int level = info.m_level;
-		level += p;
+		level += delta;
 		level = Mathf.Clamp(level, 0, info.m_parameters.m_maxLv);
 		info.m_level = level;
 

@@ -47,13 +47,13 @@ public class GameButtonUI : MonoBehaviour
 		}
 	}
 	
-	private void SetShow(bool flg)
+	private void SetShow(bool show)
 	{
 		UIWidget[] widgets =   this.gameObject.GetComponentsInChildren<UIWidget>();
 		
 		foreach(UIWidget w in widgets)
 		{
-			w.enabled = flg;
+			w.enabled = show;
 		}
 	}
 	

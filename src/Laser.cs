@@ -47,12 +47,12 @@ public class Laser : MonoBehaviour {
 
 
 
-        int num = (int)(m_time / m_dt) + 2;
+        int vertexCount = (int)(m_time / m_dt) + 2;
 
         int i = 0;
         float t = 0 ;
 
-        m_line.SetVertexCount( num );
+        m_line.SetVertexCount( vertexCount );
         m_line.SetPosition( 0 , transform.position );
 
         for( ; t + m_dt < m_time ; t += m_dt  )

@@ -163,10 +163,10 @@ public class Motor : MonoBehaviour
 	{
 		float DAngle = m_motorData.m_turnSpeed * DT;
 
-		Vector3 velocity = Vector3.RotateTowards( transform.forward, m_turnDir, DAngle, 0.0f );
-		velocity.y = 0.0f;
-		velocity.Normalize();
-		transform.rotation = Quaternion.LookRotation( velocity, Vector3.up );
+		Vector3 dir = Vector3.RotateTowards( transform.forward, m_turnDir, DAngle, 0.0f );
+		dir.y = 0.0f;
+		dir.Normalize();
+		transform.rotation = Quaternion.LookRotation( dir, Vector3.up );
 	}
 
 	void ApplyPosition( float DT )

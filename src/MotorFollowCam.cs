@@ -85,13 +85,13 @@ public class MotorFollowCam : MonoBehaviour
 		v.y = 0;
 		v.Normalize ();
         Vector3  res = m_posTarget + v * m_distance;
-		(res).y += m_height;
+		res.y += m_height;
 		return res;
 	}
 
-	void OnPlayerSelected (GameObject gameObject)
+	void OnPlayerSelected (GameObject player)
 	{
-        SetTargetObject(gameObject);
+        SetTargetObject(player);
 
         
     }

@@ -17,22 +17,22 @@ public class MotorWheel : MonoBehaviour
 	
 	private float GetTurnSpeed()
 	{
-		Vector3 c3 = transform.forward;
-		Vector3 c31 =m_movingObject.m_controlTurnDir;
+		Vector3 fwd = transform.forward;
+		Vector3 trDir =m_movingObject.m_controlTurnDir;
 		
-		c3.y = c31.y = 0;
+		fwd.y = trDir.y = 0;
 
 		
-		if( c31.magnitude <0.1f )
+		if( trDir.magnitude <0.1f )
 		{
 			return 0;
 		}
 
-		c3.Normalize();
-		c31.Normalize();
+		fwd.Normalize();
+		trDir.Normalize();
 		
 		
-		return Vector3.Angle( c3 , c31 );
+		return Vector3.Angle( fwd , trDir );
 	}	
 	private float GetMoveSpeed()
 	{

@@ -198,8 +198,8 @@ public class RensaVexUtil
 		Debug.Log("SerializeObject <" + obj.GetType().ToString() + "> : " + fileName);		
 		
 		// Serialized in memory first, so a failed Serialize leaves the file as it was and throws.
-		using (MemoryStream fs = new MemoryStream())
-		using (StreamWriter sw = new StreamWriter(fs, Encoding.UTF8))
+		using (MemoryStream ms = new MemoryStream())
+		using (StreamWriter sw = new StreamWriter(ms, Encoding.UTF8))
 		{
 			try
 			{
@@ -210,7 +210,7 @@ public class RensaVexUtil
                 XmlSerializer xmlSer = new XmlSerializer(obj.GetType());
                 xmlSer.Serialize(sw, obj, xmlSN);	                
                 sw.Flush();
-                File.WriteAllBytes(fileName, fs.ToArray());
+                File.WriteAllBytes(fileName, ms.ToArray());
 			}
 			catch(Exception e)
 			{
@@ -220,7 +220,7 @@ public class RensaVexUtil
 			finally
 			{
 				sw.Close();
-				fs.Close();
+				ms.Close();
 			}
 		}
 	}
@@ -745,11 +745,11 @@ public class UtilOld: MonoBehaviour
     /// Only direct children change. Grandchildren keep their own activeSelf, unlike
     /// RensaVexUtil.SetActiveChild, which recurses.
     /// </summary>
-    public static void SetActiveChild(GameObject parent, bool flg)
+    public static void SetActiveChild(GameObject parent, bool active)
     {
     	for(int i=0; i < parent.transform.childCount; i++)
     	{
-    		parent.transform.GetChild(i).gameObject.SetActive(flg);
+    		parent.transform.GetChild(i).gameObject.SetActive(active);
     	}
     }
     

@@ -30,11 +30,11 @@ public class RigidbodySound : MonoBehaviour {
     {
         get
         {
-            Vector3 vcw = rigidbody.velocity;
+            Vector3 velocity = rigidbody.velocity;
 
-            vcw.y *= m_speedYScale;
+            velocity.y *= m_speedYScale;
 
-            return vcw.magnitude;
+            return velocity.magnitude;
         }
     }
 

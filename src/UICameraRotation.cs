@@ -33,11 +33,11 @@ public class UICameraRotation : MonoBehaviour {
 	{
 		if (isPressed)
 		{
-			GameObject objectTemp = GameObject.Find("PadMove");
+			GameObject pad = GameObject.Find("PadMove");
 
-			if (objectTemp != null)
+			if (pad != null)
 			{
-				m_pad = objectTemp;
+				m_pad = pad;
 				m_pad.SetActive(false);
 			}
 		}
@@ -52,11 +52,11 @@ public class UICameraRotation : MonoBehaviour {
 
 	void OnDragStart()
 	{
-		GameObject objectTemp = GameObject.Find("PadMove");
+		GameObject pad = GameObject.Find("PadMove");
 
-		if (objectTemp != null)
+		if (pad != null)
 		{
-			m_pad = objectTemp;
+			m_pad = pad;
 			m_pad.SetActive(false);
 		}
 	}

@@ -27,26 +27,26 @@ public class UILabelFormat : MonoBehaviour
 	//-------
 
 	// フォーマットをつけて表示する	
-	public	void	TextFormat( params object[] str )
+	public	void	TextFormat( params object[] args )
 	{
 		UILabel label = GetComponent<UILabel>();
 		
 		if( label )
 		{
-			label.text = string.Format( m_format, str );
+			label.text = string.Format( m_format, args );
 		}
 	}
 	
 	//-------
 
 	// フォーマットをつけて表示する	
-	public	void	TextFormat2( params object[] str )
+	public	void	TextFormat2( params object[] args )
 	{
 		UILabel label = GetComponent<UILabel>();
 		
 		if( label )
 		{
-			label.text = string.Format( m_format2, str );
+			label.text = string.Format( m_format2, args );
 		}
 	}
 }

@@ -31,13 +31,13 @@ public class UIPopupListLanguage : MonoBehaviour {
 
 	public void ChangedLanguage()
 	{
-		string lang = m_popupList.value;
+		string displayName = m_popupList.value;
 
 		string[] languageList = Util.Localization.LanguageList();
 		
 		foreach(string language in languageList)
 		{
-			if (lang == Util.Localization.GetLanguageDisplayName(language))
+			if (displayName == Util.Localization.GetLanguageDisplayName(language))
 			{
 				Util.Localization.ChangeLanguage(language);
 				Util.Localization.SetDefaultLanguage(language);

@@ -12,8 +12,8 @@ public class WorldMap : MonoBehaviour
 	public	float			m_touchMoveScale = 0.01f;
 	public	float			m_maxSpeed = 0.1f;
 	public	Vector3			m_cursorPos = Vector3.zero;
-	private	DataTableStage		m_stageInfo = null;
-	private	DataTableCharacterPlayer m_characterInfo = null;
+	private	DataTableStage		m_stageTable = null;
+	private	DataTableCharacterPlayer m_characterTable = null;
 	public	UILabel			m_stageNameLabel;
 	public  UIGrid          m_characterGrid;
 	public	GameObject		m_stagePrefab = null;
@@ -35,17 +35,17 @@ public class WorldMap : MonoBehaviour
 	
 	void Start ()
 	{	
-		m_stageInfo = GameObject.FindObjectOfType<DataTableStage>();
-		m_characterInfo = GameObject.FindObjectOfType<DataTableCharacterPlayer>();
+		m_stageTable = GameObject.FindObjectOfType<DataTableStage>();
+		m_characterTable = GameObject.FindObjectOfType<DataTableCharacterPlayer>();
 		
 		m_targetCamPos = Camera.main.transform.position;
 		
-		m_stageInfo.LoadUserData();
+		m_stageTable.LoadUserData();
 		DataTableCharacterPlayer.LoadUserData();
 		
 		m_currentStageIndex = 0;
 		
-		foreach( StageInfo info in m_stageInfo.m_info )
+		foreach( StageInfo info in m_stageTable.m_info )
 		{
 			if( string.IsNullOrEmpty( info.GetName() ) == true )
 				continue;
@@ -83,7 +83,7 @@ public class WorldMap : MonoBehaviour
 	
 	public string GetStageSceneName( int index )
 	{
-		foreach( StageInfo info in m_stageInfo.m_info)
+		foreach( StageInfo info in m_stageTable.m_info)
 		{
 			if( info.m_id == index )
 				return info.m_sceneName;
@@ -140,7 +140,7 @@ public class WorldMap : MonoBehaviour
 	
 	void SetupMap()
 	{
-		foreach( StageInfo info in m_stageInfo.m_info )
+		foreach( StageInfo info in m_stageTable.m_info )
 		{
 			if( string.IsNullOrEmpty( info.GetName() ) == true )
 				continue;
@@ -164,7 +164,7 @@ public class WorldMap : MonoBehaviour
 		int currentIndex = DataTableCharacterPlayer.CurrentCharacter;
 		CharacterSelectUI selectedUi = null;
 		
-		foreach( CharacterPlayerInfo info in m_characterInfo.m_info)
+		foreach( CharacterPlayerInfo info in m_characterTable.m_info)
 		{
 			if( string.IsNullOrEmpty( info.m_id ) == true )
 				continue;
@@ -227,7 +227,7 @@ public class WorldMap : MonoBehaviour
 		m_currentStageIndex = 0;
 		StageInfo stageInfo = null;
 		
-		foreach( StageInfo info in m_stageInfo.m_info )
+		foreach( StageInfo info in m_stageTable.m_info )
 		{
 			if( string.IsNullOrEmpty( info.GetName() ) == true )
 				continue;

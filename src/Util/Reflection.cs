@@ -43,8 +43,8 @@ public sealed class Reflection{
 	/// Returns null both when no public field has that name and when the field's value is null.
 	/// </summary>
 	public static object GetField( object parent, string fieldName ){
-		Type responderType = parent.GetType();
-		FieldInfo fieldInfo = responderType.GetField( fieldName );
+		Type parentType = parent.GetType();
+		FieldInfo fieldInfo = parentType.GetField( fieldName );
 		if( fieldInfo == null )	return null;
 		
 		return fieldInfo.GetValue( parent );

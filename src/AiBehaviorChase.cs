@@ -49,10 +49,6 @@ public class AiBehaviorChase : MonoBehaviour
             return;
         }
 
-        Vector3 dir = m_targetPosition - transform.position;
-        dir.y = 0;
-        dir.Normalize();
-
         // 이동을 담당하는 부분
         m_motor.m_controlMoveDir = m_navAgent.velocity;
 

@@ -57,7 +57,7 @@ public class AssetBundleDownloder : MonoBehaviour
 
 		yield return m_www;
 		if(!string.IsNullOrEmpty(m_www.error)) {
-			Debug.Log(m_www.error.ToString());
+			Debug.Log(m_www.error);
 		}
 		else{
 			AssetBundle assetBundle = m_www.assetBundle;

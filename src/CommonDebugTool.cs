@@ -44,8 +44,7 @@ public class CommonDebugTool : MonoBehaviour
 		m_testMode = (TestModeType)PlayerPrefs.GetInt("CommonDebugTool.m_testMode", 0);
 		m_infoMode = (InfoModeType)PlayerPrefs.GetInt("CommonDebugTool.m_infoMode", 0);
 
-        string str1 = PlayerPrefs.GetString("CommonDebugTool.m_flgTestMode", "True");
-		m_flgTestMode = bool.Parse(str1);
+		m_flgTestMode = bool.Parse(PlayerPrefs.GetString("CommonDebugTool.m_flgTestMode", "True"));
 	}
 
 	void Update()

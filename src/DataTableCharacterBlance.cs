@@ -116,11 +116,11 @@ public class CharacterPlayerInfo
             float deci = Mathf.Pow(10.0f, m_decimalPow2);
             // Levels below 0 or above maxLevel are clamped, so r stays within 0..1.
             float lv = Mathf.Clamp((float)level, 0.0f, (float)maxLevel);
-            float r = ((float)lv) / maxLevel;
+            float r = lv / maxLevel;
             float value = m_levelCurve.Evaluate(r);
             // The curve's output is the blend factor, so curve values outside 0..1 give results
             // past m_base or m_max.
-            value = (m_max - m_base) * (float)value + m_base;
+            value = (m_max - m_base) * value + m_base;
             return Mathf.Round(value * deci) / deci;
         }
 

@@ -200,28 +200,24 @@ public class MovingObject : MonoBehaviour {
 
         Vector3 upVector = Vector3.zero;
 
-        int num = 0;
-        float v = 0;
-        float sumRay = 0;
+        int groundNum = 0;
 
         foreach( var o in m_groundChecker ) {
             //  Enable  체크
             if( !o.m_useGroundNormal )   continue;
             if( !o.enabled || !o.gameObject.activeInHierarchy ) continue ;
             if( o.m_groundDist == 0 ) continue;
-            v = 1.0f - (o.m_groundDist / o.m_rayLength );
-            sumRay += v;
             upVector += o.m_groundNormal ;
            
             if( o.m_isGround ) {
-                num ++;
+                groundNum ++;
             }
 
 
         }
 
 
-        if( num == 0 ) {
+        if( groundNum == 0 ) {
             return Vector3.up;
         }
 

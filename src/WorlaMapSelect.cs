@@ -17,8 +17,8 @@ public class WorlaMapSelect : MonoBehaviour
 	{
 		GameObject clear = transform.FindChild("Quad(Clear)").gameObject;
 		GameObject lockblock = transform.FindChild("Quad(Lock)").gameObject;
-		TextMesh		stateText = transform.FindChild("Text(State)").gameObject.GetComponent<TextMesh>() as TextMesh;
-		LocalizedTextMesh locState = transform.FindChild("Text(State)").gameObject.GetComponent<LocalizedTextMesh>() as LocalizedTextMesh;
+		TextMesh		stateText = transform.FindChild("Text(State)").gameObject.GetComponent<TextMesh>();
+		LocalizedTextMesh locState = transform.FindChild("Text(State)").gameObject.GetComponent<LocalizedTextMesh>();
 		
 		if( m_stageInfo.m_lock == true )
 		{

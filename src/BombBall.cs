@@ -17,7 +17,7 @@ public class BombBall : MonoBehaviour {
 
     void OnCollisionEnter(Collision collision)
     {
-        if( collision.rigidbody != null && collision.rigidbody.tag == "Player" )
+        if( collision.rigidbody != null && collision.rigidbody.tag == Tag.Player )
         {
             Explosion();
             return;

@@ -6,7 +6,7 @@ public class SceneBound : MonoBehaviour {
 			PlayMakerFSM.BroadcastEvent("PLAYER/SCENE_BOUND_OUT");
 		}
 		else {
-			if (other.tag == "MovingPlatform")
+			if (other.tag == Util.Tag.MovingPlatform)
 				return;
 			
 			if (other.rigidbody != null)

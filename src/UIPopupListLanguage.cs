@@ -42,7 +42,7 @@ public class UIPopupListLanguage : MonoBehaviour {
 				Util.Localization.ChangeLanguage(language);
 				Util.Localization.SetDefaultLanguage(language);
 
-				PlayerPrefs.SetString("GAME/LANGUAGE", language);
+				PlayerPrefs.SetString(Util.PrefsKey.Config.LANGUAGE, language);
 
 				Util.Message.Broadcast("OnLocalize");
 			}

@@ -9,7 +9,7 @@ public class UISliderBGMVolume : MonoBehaviour
 	{
 		m_bar = GetComponent<UIProgressBar>();
 
-		MasterAudio.PlaylistMasterVolume = PlayerPrefs.GetFloat("GAME/BGM_VOLUME", 1.0f);
+		MasterAudio.PlaylistMasterVolume = PlayerPrefs.GetFloat(Util.PrefsKey.Config.BGM_VOLUME, 1.0f);
 
 		m_bar.value = MasterAudio.PlaylistMasterVolume;
 		m_value = m_bar.value;
@@ -29,6 +29,6 @@ public class UISliderBGMVolume : MonoBehaviour
 
 	void OnDisable()
 	{
-		PlayerPrefs.SetFloat("GAME/BGM_VOLUME", m_value);
+		PlayerPrefs.SetFloat(Util.PrefsKey.Config.BGM_VOLUME, m_value);
 	}
 }

@@ -14,7 +14,7 @@ public class UISliderSoundVolume : MonoBehaviour
 	{
 		m_bar = GetComponent<UIProgressBar>();
 
-		MasterAudio.MasterVolumeLevel = PlayerPrefs.GetFloat("GAME/SOUND_VOLUME", 1.0f);
+		MasterAudio.MasterVolumeLevel = PlayerPrefs.GetFloat(Util.PrefsKey.Config.SOUND_VOLUME, 1.0f);
 
 		m_bar.value = MasterAudio.MasterVolumeLevel;
 		m_value = m_bar.value;
@@ -38,7 +38,7 @@ public class UISliderSoundVolume : MonoBehaviour
 	
 	void OnDisable()
 	{
-		PlayerPrefs.SetFloat("GAME/SOUND_VOLUME", m_value);
+		PlayerPrefs.SetFloat(Util.PrefsKey.Config.SOUND_VOLUME, m_value);
 	}
 
 	void AudioTest()

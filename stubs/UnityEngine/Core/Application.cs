@@ -98,7 +98,6 @@ namespace UnityEngine
 		public static string[] levelNames = new string[0];
 		public static int levelCount { get { return levelNames.Length; } set { Array.Resize(ref levelNames, value); } }
 
-		public static int loadedLevel { get; private set; }
 		public static string loadedLevelName { get; private set; }
 		// What was asked, for tests.
 		public static string lastOpenedURL { get; private set; }
@@ -109,7 +108,6 @@ namespace UnityEngine
 			s_loads.Clear();
 			platform = RuntimePlatform.Android;
 			levelNames = new string[0];
-			loadedLevel = 0;
 			loadedLevelName = "";
 			lastOpenedURL = lastScreenshot = null;
 		}
@@ -176,7 +174,6 @@ namespace UnityEngine
 				foreach (GameObject g in Engine.AllGameObjects())
 					if ((object)g.transform.m_parent == null && !g.m_keep)
 						g.Kill();
-			loadedLevel = index;
 			loadedLevelName = name;
 			Time.timeSinceLevelLoad = 0f;
 			foreach (GameObject g in Engine.Live())

@@ -48,9 +48,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return m_gameObject.rigidbody; } }
 		public Collider collider { get { return m_gameObject.collider; } }
 		public Renderer renderer { get { return m_gameObject.renderer; } }
-		public Camera camera { get { return m_gameObject.camera; } }
-		public Light light { get { return m_gameObject.light; } }
-		public ParticleSystem particleSystem { get { return m_gameObject.particleSystem; } }
 
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
@@ -60,21 +57,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName, SendMessageOptions options)
 		{
 			m_gameObject.SendMessage(methodName, null, options);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			m_gameObject.BroadcastMessage(methodName, parameter, options);
-		}
-
-		public void BroadcastMessage(string methodName, SendMessageOptions options)
-		{
-			m_gameObject.BroadcastMessage(methodName, null, options);
-		}
-
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			m_gameObject.SendMessageUpwards(methodName, value, options);
 		}
 	}
 
@@ -138,12 +120,12 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time)
 		{
-			Engine.s_invokes.Add(new Engine.Pending { b = this, name = methodName, due = Time.time + time });
+			Engine.s_invokes.Add(new Engine.Pending { behaviour = this, name = methodName, due = Time.time + time });
 		}
 
 		public void CancelInvoke()
 		{
-			Engine.s_invokes.RemoveAll(p => ReferenceEquals(p.b, this));
+			Engine.s_invokes.RemoveAll(p => ReferenceEquals(p.behaviour, this));
 		}
 
 		public Coroutine StartCoroutine(IEnumerator routine)
@@ -174,16 +156,6 @@ namespace UnityEngine
 	{
 	}
 
-	public sealed class WaitForSeconds : YieldInstruction
-	{
-		internal float m_seconds;
-
-		public WaitForSeconds(float seconds)
-		{
-			m_seconds = seconds;
-		}
-	}
-
 	// A running coroutine: a stack of nested IEnumerators and what the top one waits for.
 	public sealed class Coroutine : YieldInstruction
 	{
@@ -191,7 +163,6 @@ namespace UnityEngine
 		internal bool m_done;
 		Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
 		object m_wait;
-		float m_until;
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
@@ -202,8 +173,6 @@ namespace UnityEngine
 		bool Waiting()
 		{
 			object w = m_wait;
-			if (w is WaitForSeconds)
-				return Time.time < m_until;
 			if (w is WWW)
 				return !((WWW)w).isDone;
 			if (w is AsyncOperation)
@@ -240,8 +209,6 @@ namespace UnityEngine
 					continue;
 				}
 				m_wait = e.Current;
-				if (m_wait is WaitForSeconds)
-					m_until = Time.time + ((WaitForSeconds)m_wait).m_seconds;
 				return;
 			}
 			m_done = true;

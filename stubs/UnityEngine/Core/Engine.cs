@@ -10,8 +10,8 @@ namespace UnityEngine
 	{
 		internal class Pending
 		{
-			public Object o;
-			public Behaviour b;
+			public Object target;
+			public Behaviour behaviour;
 			public string name;
 			public float due;
 		}
@@ -45,8 +45,8 @@ namespace UnityEngine
 				hit.collider.gameObject.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
 			Run("Update");
 			foreach (Pending p in s_invokes.ToArray())
-				if (p.due <= Time.time && s_invokes.Remove(p) && !p.b.m_destroyed && Call(p.b, p.name) == s_none)
-					Debug.LogError("Trying to Invoke method: " + p.b.GetType().Name + "." + p.name + " couldn't be called.");
+				if (p.due <= Time.time && s_invokes.Remove(p) && !p.behaviour.m_destroyed && Call(p.behaviour, p.name) == s_none)
+					Debug.LogError("Trying to Invoke method: " + p.behaviour.GetType().Name + "." + p.name + " couldn't be called.");
 			foreach (Coroutine c in s_coroutines.ToArray())
 			{
 				if (c.m_owner.m_destroyed || !c.m_owner.gameObject.IsLive)
@@ -62,7 +62,7 @@ namespace UnityEngine
 			GUIPass.End();
 			foreach (Pending p in s_destroys.ToArray())
 				if (p.due <= Time.time && s_destroys.Remove(p))
-					p.o.Kill();
+					p.target.Kill();
 			Input.EndFrame();
 		}
 
@@ -110,11 +110,11 @@ namespace UnityEngine
 			return l;
 		}
 
-		internal static void Run(string name, object arg = null, bool hasArg = false)
+		internal static void Run(string name)
 		{
 			foreach (Behaviour b in Behaviours())
 				if (b.m_live && b.m_started)
-					Call(b, name, arg, hasArg);
+					Call(b, name);
 		}
 
 		// Methods named so on the type and its bases (private too), with at most one parameter.

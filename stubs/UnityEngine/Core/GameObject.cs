@@ -184,9 +184,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 
 		// Calls the method on every behaviour here; true when one had it.
 		internal bool Deliver(string name, object value)
@@ -226,19 +223,6 @@ namespace UnityEngine
 		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			Require(Broadcast(methodName, parameter), methodName, options);
-		}
-
-		public void BroadcastMessage(string methodName, SendMessageOptions options)
-		{
-			BroadcastMessage(methodName, null, options);
-		}
-
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool found = false;
-			for (Transform t = m_transform; t != null; t = t.m_parent)
-				found |= t.gameObject.Deliver(methodName, value);
-			Require(found, methodName, options);
 		}
 
 		public static GameObject Find(string name)

@@ -65,7 +65,7 @@ namespace UnityEngine
 		public static void Destroy(Object obj, float t = 0f)
 		{
 			if ((object)obj != null)
-				Engine.s_destroys.Add(new Engine.Pending { o = obj, due = Time.time + t });
+				Engine.s_destroys.Add(new Engine.Pending { target = obj, due = Time.time + t });
 		}
 
 		public static void DestroyObject(Object obj, float t = 0f)

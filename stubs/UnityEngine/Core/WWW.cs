@@ -24,7 +24,7 @@ namespace UnityEngine
 	}
 
 	// Done as soon as it is made: a file is read at once.
-	public sealed class WWW : IDisposable
+	public sealed class WWW
 	{
 		AssetBundle m_bundle;
 
@@ -54,10 +54,6 @@ namespace UnityEngine
 		}
 
 		public WWW(string url, WWWForm form) : this(url)
-		{
-		}
-
-		public void Dispose()
 		{
 		}
 

@@ -56,21 +56,17 @@ namespace UnityEngine
 	{
 	}
 
-	// plays on creation; alive while playing, for `duration` seconds unless it loops
+	// plays from the first IsAlive check, as if on creation; alive for `duration` seconds unless it loops
 	public class ParticleSystem : Component
 	{
 		public float duration = 5f;
 		public bool loop;
 		float m_start = float.NaN;
-		bool m_stopped;
 
 		public void Play()
 		{
 			m_start = Time.time;
-			m_stopped = false;
 		}
-
-		public void Stop() { m_stopped = true; }
 
 		public bool IsAlive(bool withChildren = true)
 		{
@@ -83,9 +79,9 @@ namespace UnityEngine
 				}
 				return false;
 			}
-			if (float.IsNaN(m_start) && !m_stopped)
+			if (float.IsNaN(m_start))
 				Play();
-			return !m_stopped && (loop || Time.time - m_start < duration);
+			return loop || Time.time - m_start < duration;
 		}
 	}
 

@@ -10,7 +10,7 @@ namespace UnityEngine
 		// Held per instance id, so a clone made by Instantiate starts with fresh parameters, as in Unity.
 		class Data
 		{
-			public int of;
+			public int instanceId;
 			public Dictionary<int, float> values = new Dictionary<int, float>();
 			public Dictionary<int, string> states = new Dictionary<int, string>();
 		}
@@ -18,12 +18,12 @@ namespace UnityEngine
 		Data m_data;
 		public float speed = 1f;
 
-		Data D
+		Data Current
 		{
 			get
 			{
-				if (m_data == null || m_data.of != GetInstanceID())
-					m_data = new Data { of = GetInstanceID() };
+				if (m_data == null || m_data.instanceId != GetInstanceID())
+					m_data = new Data { instanceId = GetInstanceID() };
 				return m_data;
 			}
 		}
@@ -50,11 +50,11 @@ namespace UnityEngine
 		public float GetFloat(int id)
 		{
 			float v;
-			return D.values.TryGetValue(id, out v) ? v : 0f;
+			return Current.values.TryGetValue(id, out v) ? v : 0f;
 		}
 
 		public float GetFloat(string name) { return GetFloat(StringToHash(name)); }
-		public void SetFloat(int id, float value) { D.values[id] = value; }
+		public void SetFloat(int id, float value) { Current.values[id] = value; }
 		public void SetFloat(string name, float value) { SetFloat(StringToHash(name), value); }
 
 		// Eases toward value, reaching it after about dampTime.
@@ -76,7 +76,7 @@ namespace UnityEngine
 
 		public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
 		{
-			D.states[Math.Max(layer, 0)] = stateName;
+			Current.states[Math.Max(layer, 0)] = stateName;
 		}
 
 		public void CrossFade(string stateName, float transitionDuration, int layer = -1, float normalizedTime = float.NegativeInfinity)
@@ -87,7 +87,7 @@ namespace UnityEngine
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
 			string s;
-			D.states.TryGetValue(layerIndex, out s);
+			Current.states.TryGetValue(layerIndex, out s);
 			return new AnimatorStateInfo { m_name = s };
 		}
 	}

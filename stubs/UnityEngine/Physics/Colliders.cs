@@ -60,7 +60,6 @@ namespace UnityEngine
 		public override Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
 
 		public bool isGrounded { get { return (m_flags & CollisionFlags.Below) != 0; } }
-		public CollisionFlags collisionFlags { get { return m_flags; } }
 
 		// Moves, then pushes out of the solid colliders it overlaps (not its own hierarchy's) and reports each.
 		public CollisionFlags Move(Vector3 motion)
@@ -78,7 +77,7 @@ namespace UnityEngine
 				if (d > 0f)
 					t.position += n * d;
 				m_flags |= n.y > 0.5f ? CollisionFlags.Below : n.y < -0.5f ? CollisionFlags.Above : CollisionFlags.Sides;
-				hits.Add(new ControllerColliderHit { controller = this, collider = c, point = p, normal = n, moveDirection = motion.normalized, moveLength = motion.magnitude });
+				hits.Add(new ControllerColliderHit { collider = c, point = p, normal = n, moveDirection = motion.normalized, moveLength = motion.magnitude });
 			}
 			foreach (ControllerColliderHit h in hits)
 				SendMessage("OnControllerColliderHit", h, SendMessageOptions.DontRequireReceiver);
@@ -96,7 +95,6 @@ namespace UnityEngine
 
 	public class ControllerColliderHit
 	{
-		public CharacterController controller;
 		public Collider collider;
 		public Vector3 point, normal, moveDirection;
 		public float moveLength;

@@ -67,8 +67,6 @@ namespace UnityEngine
 
 		internal static void Step(float dt)
 		{
-			if (dt <= 0f)
-				return;
 			List<Collider> cols = Colliders();
 			foreach (GameObject go in Engine.AllGameObjects())
 				if (go.IsLive)
@@ -172,11 +170,6 @@ namespace UnityEngine
 		public static int NameToLayer(string layerName)
 		{
 			return layerName == null ? -1 : Array.IndexOf(s_names, layerName);
-		}
-
-		public static string LayerToName(int layer)
-		{
-			return layer >= 0 && layer < s_names.Length ? s_names[layer] ?? "" : "";
 		}
 
 		public static int GetMask(params string[] layerNames)

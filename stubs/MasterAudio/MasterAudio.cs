@@ -14,7 +14,6 @@ namespace DarkTonic.MasterAudio
 
 	public class PlaySoundResult
 	{
-		public bool SoundPlayed;
 		public SoundGroupVariation ActingVariation;
 	}
 
@@ -52,7 +51,7 @@ namespace DarkTonic.MasterAudio
 			v.loop = LoopingGroups.Contains(group);
 			v.volume = volume;
 			Playing.Add(v);
-			return new PlaySoundResult { SoundPlayed = true, ActingVariation = v };
+			return new PlaySoundResult { ActingVariation = v };
 		}
 
 		public static PlaySoundResult PlaySound(string sType, float volumePercentage = 1f)
@@ -75,7 +74,7 @@ namespace DarkTonic.MasterAudio
 			Play(sType, sourceTrans, sourceTrans.position, attachToSource, volumePercentage);
 		}
 
-		// The last two flags are passed by callers but change nothing here.
+		// Pitch, delay, variation name and the last two flags are passed by callers but change nothing here.
 		public static PlaySoundResult PlaySound3DFollowTransform(string sType, Transform sourceTrans, float volumePercentage = 1f, float? pitch = null, float delaySoundTime = 0f, string variationName = null, bool flag1 = false, bool flag2 = false)
 		{
 			return Play(sType, sourceTrans, sourceTrans.position, true, volumePercentage);

@@ -9,11 +9,6 @@ public abstract class UITweener : MonoBehaviour
 	private bool m_forward = true;
 	private float m_factor;
 
-	public float tweenFactor
-	{
-		get { return m_factor; }
-	}
-
 	public void Play(bool forward)
 	{
 		m_forward = forward;

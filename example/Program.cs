@@ -6,9 +6,7 @@ using UnityEngine;
 
 static class Program
 {
-	const int CharLayer = 9;
-
-	// A scene object: its fields are set while inactive, then Awake runs on Show, as a scene load does.
+	// A scene object: its fields are set while inactive, then Awake runs when it is set active, as on a scene load.
 	static GameObject Make(string name, Vector3 position, params Type[] types)
 	{
 		GameObject go = new GameObject(name);
@@ -39,7 +37,7 @@ static class Program
 	{
 		GameObject hero = Engine.Prefab("Hero");
 		hero.tag = Util.Tag.Player;
-		hero.layer = CharLayer;
+		hero.layer = Util.Layer.Char;
 		hero.AddComponent<Player>().m_charId = "hero";
 		hero.GetComponent<BattleObject>().m_hud = new BattleObject.HUD { m_useHUD = false };
 		hero.AddComponent<CharacterControlNormal>();

@@ -48,7 +48,7 @@ public class AiTests : Scene
 		f.transform.position = Vector3.down * 1.5f;
 	}
 
-	// Job 9: idle with no enemy in sight; with one the Motor is steered toward it and the AI attacks in reach.
+	// Idle with no enemy in sight; with one the Motor is steered toward it and the AI attacks in reach.
 	[Fact]
 	public void UtilityAiChasesAndAttacks()
 	{
@@ -114,13 +114,13 @@ public class AiTests : Scene
 		return new FloatParameter { Value = v };
 	}
 
-	// Job 10: the enemy searches, targets, moves and turns to its target, goes home by its spawn distance and ground time, searches again with the enemy in sight, and dies when killed.
+	// The enemy searches, targets, moves and turns to its target, goes home by its spawn distance and ground time, searches again with the enemy in sight, and dies when killed.
 	[Fact]
 	public void StateMachineAi()
 	{
 		Floor();
 		BattleObject e = BattleTests.Fighter("e", 0f, 0f, 2, typeof(NavMeshAgent)), p = BattleTests.Fighter("p", 4f, 0f, 1);
-		e.gameObject.layer = p.gameObject.layer = 9;
+		e.gameObject.layer = p.gameObject.layer = Util.Layer.Char;
 		Child(e.gameObject, "g", typeof(GroundChecker)).transform.localPosition = new Vector3(0f, -0.97f, 0f);
 		MovingObject mo = e.gameObject.AddComponent<MovingObject>();
 		CharacterAiBase ai = e.gameObject.AddComponent<CharacterAiBase>();

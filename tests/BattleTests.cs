@@ -30,7 +30,7 @@ public class BattleTests : Scene
 		return c.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(state);
 	}
 
-	// Job 7: attacks hit the nearest living enemy collider (atk x power), react, push, show damage; a kill sends PLAYER/DIE; same team takes none.
+	// Attacks hit the nearest living enemy collider (atk x power), react, push, show damage; a kill sends PLAYER/DIE; same team takes none.
 	[Fact]
 	public void AttackDamagesNearestEnemy()
 	{

@@ -9,7 +9,7 @@ public class CameraTests : Scene
 		return v;
 	}
 
-	// Job 5: the camera follows the selected player at the saved preset, a click cycles presets, drags turn it; the light follows.
+	// The camera follows the selected player at the saved preset, a click cycles presets, drags turn it; the light follows.
 	[Fact]
 	public void CameraFollowsSelectedPlayer()
 	{

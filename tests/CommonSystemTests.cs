@@ -13,7 +13,7 @@ public class CommonSystemTests : Scene
 		return go.GetComponent<CharacterControlNormal>();
 	}
 
-	// Job 1: CommonSystem keys, input reset, DebugTools, F12, Alt+click warp, Tab, one instance across loads.
+	// CommonSystem keys, input reset, DebugTools, F12, Alt+click warp, Tab, one instance across loads.
 	[Fact]
 	public void CommonSystem()
 	{

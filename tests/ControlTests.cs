@@ -26,7 +26,7 @@ public class ControlTests : Scene
 		b.transform.rotation = Quaternion.Euler(0f, 0f, tilt);
 	}
 
-	// Job 3: the player lands, attacks, jumps, walks along Move input into the goal, which stops it; the goal shows its effect.
+	// The player lands, attacks, jumps, walks along Move input into the goal, which stops it; the goal shows its effect.
 	[Fact]
 	public void PlayerLandsWalksIntoGoal()
 	{
@@ -69,7 +69,7 @@ public class ControlTests : Scene
 		Assert.Equal(m.m_data.m_moveSpeed * 0.02f, p.transform.position.z - before.z, 4);
 	}
 
-	// Job 3 rules: a gentle slope holds the player and tilts it to the ground normal, a slope over the limit slides it down.
+	// A gentle slope holds the player and tilts it to the ground normal, a slope over the limit slides it down.
 	[Fact]
 	public void SlopeHoldsOrSlides()
 	{
@@ -85,7 +85,7 @@ public class ControlTests : Scene
 		Assert.True(b.transform.position.x < -5f);
 	}
 
-	// Job 4: pad drags and keys become camera-relative Move axes that fade by a tenth each frame; the Left and Center pivots centre the pad, a hidden pad takes no press, a drag back into the dead zone zeroes the axis; buttons count for one frame and show the table's actions of the spawned character.
+	// Pad drags and keys become camera-relative Move axes that fade by a tenth each frame; the Left and Center pivots centre the pad, a hidden pad takes no press, a drag back into the dead zone zeroes the axis; buttons count for one frame and show the table's actions of the spawned character.
 	[Fact]
 	public void PadsAndButtons()
 	{

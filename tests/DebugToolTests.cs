@@ -11,7 +11,7 @@ public class DebugToolTests : Scene
 		Run(1);
 	}
 
-	// Job 21: DebugTools toggles the tool windows; CommonDebugTool shows FPS, cycles and saves its modes.
+	// DebugTools toggles the tool windows; CommonDebugTool shows FPS, cycles and saves its modes.
 	[Fact]
 	public void ToolListAndCommonTool()
 	{
@@ -44,7 +44,7 @@ public class DebugToolTests : Scene
 		Assert.Null(go.GetComponent<DebugTool_Prefs>());
 	}
 
-	// Job 21: each tool window's button does its job.
+	// Each tool window's button does its job.
 	[Fact]
 	public void ToolWindowsDoTheirJobs()
 	{

@@ -4,7 +4,7 @@ using Xunit;
 
 public class EffectTests : Scene
 {
-	// Job 8: FX events spawn their effects; a projectile flies, damages and leaves its effect; timed effects fire their events and go away.
+	// FX events spawn their effects; a projectile flies, damages and leaves its effect; timed effects fire their events and go away.
 	[Fact]
 	public void EffectsAndProjectile()
 	{

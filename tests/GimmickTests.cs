@@ -21,7 +21,7 @@ public class GimmickTests : Scene
 		return go;
 	}
 
-	// Job 12: forces on contact, the scene bound, hidden boxes, the death zone's push and the bombs.
+	// Forces on contact, the scene bound, hidden boxes, the death zone's push and the bombs.
 	[Fact]
 	public void ContactGimmicks()
 	{
@@ -68,7 +68,7 @@ public class GimmickTests : Scene
 		Assert.Equal(Vector3.right * 2f, pushed.velocity);
 	}
 
-	// Job 12: lifts and bodies play move, loop and impact sounds; a body that stops before its start sound ends plays no loop; no start sound is no fault.
+	// Lifts and bodies play move, loop and impact sounds; a body that stops before its start sound ends plays no loop; no start sound is no fault.
 	[Theory]
 	[InlineData(typeof(Lift))]
 	[InlineData(typeof(RigidbodySound))]
@@ -107,7 +107,7 @@ public class GimmickTests : Scene
 		Assert.Contains(MasterAudio.Played, x => x.group == "hit");
 	}
 
-	// Job 12: platforms move, rotators spin up and down, the laser grows, the goal lifts, a body turns to its target.
+	// Platforms move, rotators spin up and down, the laser grows, the goal lifts, a body turns to its target.
 	[Fact]
 	public void MovingGimmicks()
 	{

@@ -49,7 +49,7 @@ public class MessageTests : Scene
 		return Util.Node.FindChild(p, n).activeSelf;
 	}
 
-	// Job 17: localized title and message, the OK button, its callback, and the Japanese text after a change.
+	// Localized title and message, the OK button, its callback, and the Japanese text after a change.
 	[Fact]
 	public void MessageBoxShows()
 	{
@@ -89,7 +89,7 @@ public class MessageTests : Scene
 		Assert.Equal("NY", rx.got);
 	}
 
-	// Job 18: on a first start the default language shows parts by language; the languages listed, a change applied to labels and text meshes and saved.
+	// On a first start the default language shows parts by language; the languages listed, a change applied to labels and text meshes and saved.
 	[Fact]
 	public void Languages()
 	{

@@ -20,7 +20,7 @@ public class MotorTests : Scene
 		return g;
 	}
 
-	// Job 11: a controlled motor lands, walks and turns along Move input, jumps, is thrown up by a jump pad and carried by a platform.
+	// A controlled motor lands, walks and turns along Move input, jumps, is thrown up by a jump pad and carried by a platform.
 	[Fact]
 	public void MotorWalksJumpsAndRides()
 	{
@@ -61,7 +61,7 @@ public class MotorTests : Scene
 		Assert.Equal(p.x + 2f, a.transform.position.x, 1);
 	}
 
-	// Job 11: the spider's attack and explosions push motors, and overlapping motors are pushed apart.
+	// The spider's attack and explosions push motors, and overlapping motors are pushed apart.
 	[Fact]
 	public void MotorsPushed()
 	{
@@ -83,7 +83,7 @@ public class MotorTests : Scene
 		Assert.True(Vector3.Distance(b.transform.position, c.transform.position) > 1f);
 	}
 
-	// Job 13 (and the car's control): wheels spin with speed, a sharp turn leaves a skid mark and smoke and raises the skid volume, a jump detaches the mark, death stops the input.
+	// The car's control and effects: wheels spin with speed, a sharp turn leaves a skid mark and smoke and raises the skid volume, a jump detaches the mark, death stops the input.
 	[Fact]
 	public void CarWheelsSkidAndSound()
 	{

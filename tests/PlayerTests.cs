@@ -40,7 +40,7 @@ public class PlayerTests : Scene
 		Assert.Equal(new Vector2(3f, 4f), new Vector2(p.transform.position.x, p.transform.position.z));
 	}
 
-	// Job 2: spawn of the current character with its level's stats, test-key swap saved, R puts it back.
+	// Spawn of the current character with its level's stats, test-key swap saved, R puts it back.
 	[Fact]
 	public void SpawnAndStats()
 	{
@@ -66,7 +66,7 @@ public class PlayerTests : Scene
 		Assert.DoesNotContain("[Error]", Log);
 	}
 
-	// Job 6: cubes wait at their dummies; one in the gatherer's reach flies in and adds 1 + bonus 5 to the saved count.
+	// Cubes wait at their dummies; one in the gatherer's reach flies in and adds 1 + bonus 5 to the saved count.
 	[Fact]
 	public void GoldCubes()
 	{

@@ -19,7 +19,7 @@ public class ShopTests : Scene
 		set { Util.SecurePlayerPrefs.SetInt("GoldCube", value); }
 	}
 
-	// Job 15: the map's character grid; select, buy (too few gold cubes first), upgrade, level-up steps, saved and loaded.
+	// The map's character grid; select, buy (too few gold cubes first), upgrade, level-up steps, saved and loaded.
 	[Fact]
 	public void CharacterShop()
 	{
@@ -29,10 +29,10 @@ public class ShopTests : Scene
 		Run(1);
 		Transform grid = Object.FindObjectOfType<UIGrid>().transform;
 		Assert.Equal(2, grid.childCount);
-		CharacterSelectUI cat = grid.GetChild(1).GetComponent<CharacterSelectUI>();
-		cat.OnClickSelect();
+		CharacterSelectUI charUI = grid.GetChild(1).GetComponent<CharacterSelectUI>();
+		charUI.OnClickSelect();
 		Assert.Equal(0, DataTableCharacterPlayer.CurrentCharacter);
-		cat.SendMessage("OnClick");
+		charUI.SendMessage("OnClick");
 		Assert.True(Util.Node.FindChild(buy, "Button(Buy)").activeSelf);
 		Assert.Equal("10~20", M.Text(buy, "Label(hpV)"));
 		BuyMessageBox.Instance.OnClickBuyButton();
@@ -42,10 +42,10 @@ public class ShopTests : Scene
 		Assert.Equal(150, Gold);
 		Assert.Equal("You got Char1!", M.Text(msg, "Label(Title)"));
 		MessageBox.Instance.OnSelectOK();
-		cat = grid.GetChild(1).GetComponent<CharacterSelectUI>();
-		cat.OnClickSelect();
+		charUI = grid.GetChild(1).GetComponent<CharacterSelectUI>();
+		charUI.OnClickSelect();
 		Assert.Equal(1, DataTableCharacterPlayer.CurrentCharacter);
-		cat.SendMessage("OnClick");
+		charUI.SendMessage("OnClick");
 		Assert.True(Util.Node.FindChild(buy, "Button(Upgrade)").activeSelf);
 		BuyMessageBox.Instance.OnClickUpgradeButton();
 		Assert.Equal(140, Gold);
@@ -101,7 +101,7 @@ public class ShopTests : Scene
 			BillingStore.Inventory.purchases.Add(new GooglePurchaseTemplate { SKU = s, orderId = "o" });
 	}
 
-	// Job 16: owned gold, coin and donation purchases applied at start; a new purchase ends unpaid.
+	// Owned gold, coin and donation purchases applied at start; a new purchase ends unpaid.
 	[Fact]
 	public void GoldStore()
 	{
@@ -128,7 +128,7 @@ public class ShopTests : Scene
 		Assert.Equal(100, Gold);
 	}
 
-	// Job 16: the billing test screen connects on Init, applies owned purchases and shows them.
+	// The billing test screen connects on Init, applies owned purchases and shows them.
 	[Fact]
 	public void PurchaseTestScreen()
 	{

@@ -4,7 +4,7 @@ using Xunit;
 
 public class SoundOptionTests : Scene
 {
-	// Job 19: saved volumes applied, sliders change and save them with a test sound, sound events played.
+	// Saved volumes applied, sliders change and save them with a test sound, sound events played.
 	[Fact]
 	public void VolumesSlidersAndEvents()
 	{
@@ -41,7 +41,7 @@ public class SoundOptionTests : Scene
 		Assert.Contains(MasterAudio.Played, p => p.group == "boom" && p.point == Vector3.one);
 	}
 
-	// Job 19: a sound bank shared by the characters that carry it is counted, and freed a while after the last one goes.
+	// A sound bank shared by the characters that carry it is counted, and freed a while after the last one goes.
 	[Fact]
 	public void SharedSoundBank()
 	{
@@ -64,7 +64,7 @@ public class SoundOptionTests : Scene
 		Assert.False(bank);
 	}
 
-	// Job 20: the motion-blur level saved and applied to the effect, the option toggles follow it.
+	// The motion-blur level saved and applied to the effect, the option toggles follow it.
 	[Fact]
 	public void MotionBlurOption()
 	{

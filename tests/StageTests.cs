@@ -45,7 +45,7 @@ public class StageTests : Scene
 		return Util.Node.FindChildComponent<TextMesh>(GameObject.Find(obj), child).text;
 	}
 
-	// Job 14: map from saved data, stage select, loading with progress, goal, restart and escape.
+	// Map from saved data, stage select, loading with progress, goal, restart and escape.
 	[Fact]
 	public void StagesAndWorldMap()
 	{

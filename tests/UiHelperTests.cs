@@ -8,7 +8,7 @@ public class UiHelperTests : Scene
 		return Make(name, typeof(T)).GetComponent<T>();
 	}
 
-	// Job 22: clicks and triggers send their delegates, messages and events; the window shows, scales and closes.
+	// Clicks and triggers send their delegates, messages and events; the window shows, scales and closes.
 	[Fact]
 	public void ClicksAndTriggersSend()
 	{
@@ -71,7 +71,7 @@ public class UiHelperTests : Scene
 		Assert.Contains("Analytics Event : UI / Click / L", Log);
 	}
 
-	// Job 22: labels show formats and saved values; parts shown or hidden by platform; the staff roll scrolls and ends.
+	// Labels show formats and saved values; parts shown or hidden by platform; the staff roll scrolls and ends.
 	[Fact]
 	public void LabelsPartsAndStaffRoll()
 	{

@@ -9,7 +9,7 @@ public class UtilityTests : Scene
 {
 	static readonly string s_dir = Path.Combine(Path.GetTempPath(), "utiltest-" + Environment.ProcessId);
 
-	// Job 23: hashes, files, node helpers (inactive children only when asked), reflection, and secure prefs read back after a reload from the file.
+	// Hashes, files, node helpers (inactive children only when asked), reflection, and secure prefs read back after a reload from the file.
 	[Fact]
 	public void UtilityLibrary()
 	{

@@ -2,9 +2,9 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class MiscJobTests : Scene
+public class MiscTests : Scene
 {
-	// Job 24: a local bundle file loads with progress and sends ASSET/LOADED; a remote one fails with its error.
+	// A local bundle file loads with progress and sends ASSET/LOADED; a remote one fails with its error.
 	[Fact]
 	public void AssetBundleDownload()
 	{
@@ -28,7 +28,7 @@ public class MiscJobTests : Scene
 		File.Delete(f);
 	}
 
-	// Job 25: a banner created and shown unless the player donated, destroyed with its object.
+	// A banner created and shown unless the player donated, destroyed with its object.
 	[Fact]
 	public void Banner()
 	{
@@ -46,7 +46,7 @@ public class MiscJobTests : Scene
 		Assert.Contains("[Log] Banner Destroy : 3", Log);
 	}
 
-	// Job 26: the samples run: delegates called, animator driven by axes, update hooks called, statics initialised once, the tween started.
+	// The samples run: delegates called, animator driven by axes, update hooks called, statics initialised once, the tween started.
 	[Fact]
 	public void SamplesRun()
 	{

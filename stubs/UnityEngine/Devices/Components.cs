@@ -63,11 +63,6 @@ namespace UnityEngine
 		public bool loop;
 		float m_start = float.NaN;
 
-		public void Play()
-		{
-			m_start = Time.time;
-		}
-
 		public bool IsAlive(bool withChildren = true)
 		{
 			if (withChildren)
@@ -80,7 +75,7 @@ namespace UnityEngine
 				return false;
 			}
 			if (float.IsNaN(m_start))
-				Play();
+				m_start = Time.time;
 			return loop || Time.time - m_start < duration;
 		}
 	}
